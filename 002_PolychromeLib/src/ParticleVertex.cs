@@ -1,0 +1,29 @@
+using System;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace PolychromeLib
+{
+    /// <summary>
+    /// Layout must match VertexElements and SizeInBytes: 3+3 floats, a 4-byte colour and a float,
+    /// 32 bytes.
+    /// </summary>
+    struct ParticleVertex
+    {
+        public Vector3 Position;
+        public Vector3 Velocity;
+        public Color Random;
+        public float Time;
+
+        public static readonly VertexElement[] VertexElements = 
+        {
+            new VertexElement(0, 0, VertexElementFormat.Vector3, VertexElementMethod.Default, VertexElementUsage.Position, 0),
+            new VertexElement(0, 3 * 4, VertexElementFormat.Vector3, VertexElementMethod.Default, VertexElementUsage.Normal, 0),
+            new VertexElement(0, 6 * 4, VertexElementFormat.Color, VertexElementMethod.Default, VertexElementUsage.Color, 0),
+            new VertexElement(0, 7 * 4, VertexElementFormat.Single, VertexElementMethod.Default, VertexElementUsage.TextureCoordinate, 0),
+        };
+
+        public const int SizeInBytes = 8 * 4;
+    }
+}

@@ -1,0 +1,12 @@
+namespace PolychromeLib
+{
+	/// <summary>
+	/// Holds no state.
+	/// </summary>
+	public class Volume
+	{
+		public Volume ()
+		{
+		}
+	}
+}
