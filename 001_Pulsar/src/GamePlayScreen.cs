@@ -80,7 +80,7 @@ namespace Pulsar
             (int)textSize.Y + 32);
 
             // The alpha follows the transition, so the box and the text fade in and out together.
-            Color color = new Color(255, 255, 255, TransitionAlpha);
+            Color color = new Color(255, 255, 255, (int)TransitionAlpha);
 
             spriteBatch.Begin();
 

@@ -123,7 +123,7 @@ namespace Pulsar
             Rectangle bkRect = new Rectangle((int)textPosition.X - 32, (int)textPosition.Y - 16, (int)textSize.X + 64, (int)textSize.Y + 32);
 
             // Box and text share the transition alpha, so they fade together.
-            Color textColor = new Color(255, 255, 255, TransitionAlpha);
+            Color textColor = new Color(255, 255, 255, (int)TransitionAlpha);
 
             // Draw the message box text.
             spriteBatch.Begin();

@@ -70,7 +70,7 @@ namespace Pulsar {
 				Vector2 textSize = font.MeasureString("");
 				Vector2 textPosition = (viewportSize - textSize) / 2;
 
-				Color color = new Color(50, 200, 255, TransitionAlpha);
+				Color color = new Color(50, 200, 255, (int)TransitionAlpha);
 
 				//normal Text:
 				spriteBatch.Begin();

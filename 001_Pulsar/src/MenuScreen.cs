@@ -92,7 +92,7 @@ namespace Pulsar {
 			Vector2 titlePosition = new Vector2(640, 120 );
 			Vector2 titleOrigin = font.MeasureString(menuTitle) / 2;
 
-			Color menuTitleColor = new Color(255, 140, 15, TransitionAlpha);
+			Color menuTitleColor = new Color(255, 140, 15, (int)TransitionAlpha);
 			float titlePulse = 1.25f;
 
 			if (IsExiting) {

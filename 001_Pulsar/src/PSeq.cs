@@ -42,7 +42,7 @@ namespace Pulsar {
 			CheckForPlayingNotesInAdvance();
 
 			//Update note energies and volumes
-			if (MusicTimer.startOfBar == true && Options.playMode == PlayMode.mainGame) {
+			if (MusicTimer.startOfBar == true && Options.playMode == PlayMode.feedback) {
 				for (int i = 0; i < 32; i++) {
 					pnotes[i].Update();
 

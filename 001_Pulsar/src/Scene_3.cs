@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Documents;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;

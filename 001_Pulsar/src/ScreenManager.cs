@@ -287,7 +287,7 @@ namespace Pulsar
             // 0 leaves the scene unchanged, 255 covers it in black, and 256 acts like 0.
             spriteBatch.Draw(blankTexture,
                              new Rectangle(0, 0, viewport.Width, viewport.Height),
-                             new Color(0, 0, 0, (byte)alpha));
+                             new Color(0, 0, 0, (int)(byte)alpha));
 
             spriteBatch.End();
         }

@@ -18,10 +18,10 @@ namespace PolychromeLib
 
         public static readonly VertexElement[] VertexElements = 
         {
-            new VertexElement(0, 0, VertexElementFormat.Vector3, VertexElementMethod.Default, VertexElementUsage.Position, 0),
-            new VertexElement(0, 3 * 4, VertexElementFormat.Vector3, VertexElementMethod.Default, VertexElementUsage.Normal, 0),
-            new VertexElement(0, 6 * 4, VertexElementFormat.Color, VertexElementMethod.Default, VertexElementUsage.Color, 0),
-            new VertexElement(0, 7 * 4, VertexElementFormat.Single, VertexElementMethod.Default, VertexElementUsage.TextureCoordinate, 0),
+            new VertexElement(0, VertexElementFormat.Vector3, VertexElementUsage.Position, 0),
+            new VertexElement(3 * 4, VertexElementFormat.Vector3, VertexElementUsage.Normal, 0),
+            new VertexElement(6 * 4, VertexElementFormat.Color, VertexElementUsage.Color, 0),
+            new VertexElement(7 * 4, VertexElementFormat.Single, VertexElementUsage.TextureCoordinate, 0),
         };
 
         public const int SizeInBytes = 8 * 4;

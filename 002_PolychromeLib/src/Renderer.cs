@@ -60,7 +60,7 @@ namespace PolychromeLib
             graphicsDevice = g;
             // Sizes here and in DrawScene assume a 1280x720 back buffer; changing resolution means
             // changing all of them together.
-            renderTargetPersists = new RenderTarget2D(graphicsDevice, 1280, 720, 1, SurfaceFormat.Color, RenderTargetUsage.PreserveContents);
+            renderTargetPersists = new RenderTarget2D(graphicsDevice, 1280, 720, false, SurfaceFormat.Color, 0, 0, RenderTargetUsage.PreserveContents);
             resolveTexturePostProcess = new ResolveTexture2D(graphicsDevice, 1280, 720, 1, SurfaceFormat.Color);
 
             // Resolving a cleared frame gives the post-process texture black contents, so the

@@ -7,7 +7,7 @@ namespace PolychromeLib
     /// <summary>
     /// Musical role of a sound.
     /// </summary>
-    public enum SoundCategory { beat, percussion, bass, synth, vox, guitar, keyboard, fx, brass, wind, strings, riff, loop, mixed, oneshot, cymbal, kickDrum};
+    public enum SoundCategory { beat, percussion, bass, synth, vox, guitar, keyboard, fx, brass, wind, strings, riff, loop, mixed, oneshot, cymbal, kickDrum, Instrument, sequence, Music};
     /// <summary>
     /// Playback state of a sound.
     /// </summary>

@@ -13,7 +13,7 @@ namespace Pulsar
     /// The how to play screen shows a picture of the game's controls
     /// and closes when the user presses B.
     /// </summary>
-    class HowToPlayScreen_1 : GameScreen
+    class DescriptionScreen : GameScreen
     {
         #region Fields
 
@@ -31,7 +31,7 @@ namespace Pulsar
         /// <summary>
         /// Constructor.
         /// </summary>
-        public HowToPlayScreen_1()
+        public DescriptionScreen()
         {
             TransitionOnTime = TimeSpan.FromSeconds(0.5f);
             TransitionOffTime = TimeSpan.FromSeconds(0.5f);
