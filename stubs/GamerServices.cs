@@ -57,6 +57,14 @@ namespace Microsoft.Xna.Framework.GamerServices
     /// <summary>The component the game adds; it also runs the keyboard-fed controller stand-in.</summary>
     public class GamerServicesComponent : GameComponent
     {
-        public GamerServicesComponent(Game game) : base(game) { }
+        public GamerServicesComponent(Game game) : base(game)
+        {
+            VirtualController.Open();
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            VirtualController.Update();
+        }
     }
 }

@@ -66,7 +66,7 @@ namespace PolychromeLib
             musicTimer.Initialize(bpm);
         }
         /// <summary>
-        /// Streaming variant: the wave bank is read from disk at offset 0 with a packet size of 16.
+        /// Streaming variant: the wave bank is loaded whole, as MonoGame cannot stream XACT on desktop.
         /// </summary>
         public void Initialize(float bpm, string audioLocation, string xgsName, bool streaming)
         {
@@ -82,7 +82,7 @@ namespace PolychromeLib
             audioEngine = null;
 
             audioEngine = new AudioEngine(audioLocation + xgsName + ".xgs");
-            waveBank = new WaveBank(audioEngine, audioLocation + "Wave Bank.xwb", 0, (short)16);
+            waveBank = new WaveBank(audioEngine, audioLocation + "Wave Bank.xwb");
             soundBank = new SoundBank(audioEngine, audioLocation + "Sound Bank.xsb");
 
 
