@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Pulsar;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One Pulsar game for the whole run (MonoGame allows one per process), started for one frame
+/// with its storage in a temporary folder.
+/// </summary>
+public class GameFixture : IDisposable
+{
+    public static readonly string StoragePath = Path.Combine(Path.GetTempPath(), "pulsar-tests-" + Guid.NewGuid());
+    public Pulsar.Game Game;
+
+    public GameFixture()
+    {
+        Environment.SetEnvironmentVariable("STORAGE_DEVICE_PATH", StoragePath);
+        Game = new Pulsar.Game();
+        Game.RunOneFrame();
+    }
+
+    public ScreenManager ScreenManager => Game.Components.OfType<ScreenManager>().Single();
+
+    public void Dispose()
+    {
+        Directory.Delete(StoragePath, true);
+    }
+}
+
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<GameFixture> { }
+
+public static class Drive
+{
+    /// <summary>Runs the screen manager for the given milliseconds in 50 ms frames.</summary>
+    public static void Frames(ScreenManager manager, double milliseconds)
+    {
+        for (double t = 0; t < milliseconds; t += 50)
+            manager.Update(new GameTime(TimeSpan.FromMilliseconds(t), TimeSpan.FromMilliseconds(50)));
+    }
+
+    /// <summary>Holds the controller stand-in's keys for one frame, then lets go for one.</summary>
+    public static void Press(ScreenManager manager, params Keys[] keys)
+    {
+        VirtualController.Update(new KeyboardState(keys));
+        Frames(manager, 50);
+        VirtualController.Update(new KeyboardState());
+        Frames(manager, 50);
+    }
+
+    public static GameScreen Top(ScreenManager manager) => manager.GetScreens().Last();
+}
