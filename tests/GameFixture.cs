@@ -17,12 +17,14 @@ public class GameFixture : IDisposable
 {
     public static readonly string StoragePath = Path.Combine(Path.GetTempPath(), "pulsar-tests-" + Guid.NewGuid());
     public Pulsar.Game Game;
+    public Type[] InitialScreens;
 
     public GameFixture()
     {
         Environment.SetEnvironmentVariable("STORAGE_DEVICE_PATH", StoragePath);
         Game = new Pulsar.Game();
         Game.RunOneFrame();
+        InitialScreens = ScreenManager.GetScreens().Select(s => s.GetType()).ToArray();
     }
 
     public ScreenManager ScreenManager => Game.Components.OfType<ScreenManager>().Single();
@@ -55,4 +57,14 @@ public static class Drive
     }
 
     public static GameScreen Top(ScreenManager manager) => manager.GetScreens().Last();
+
+    /// <summary>Empties the manager, adds the screens and lets them transition on.</summary>
+    public static void Show(ScreenManager manager, params GameScreen[] screens)
+    {
+        foreach (GameScreen screen in manager.GetScreens())
+            manager.RemoveScreen(screen);
+        foreach (GameScreen screen in screens)
+            manager.AddScreen(screen);
+        Frames(manager, 2500);
+    }
 }

@@ -112,7 +112,8 @@ namespace Pulsar
             for (int i = 0; i < MaxInputs; i++)
             {
 
-                // A playerID of -1 polls all four keyboards and pads.
+                // A playerID of -1 polls all four keyboards and pads. The PC keyboard is player
+                // one's; the others read as empty, as XNA's absent chatpads did.
                 if ( Game.playerID == -1 )
                 {                
 
@@ -121,7 +122,7 @@ namespace Pulsar
                         LastKeyboardStates[i] = CurrentKeyboardStates[i];
                         LastGamePadStates[i] = CurrentGamePadStates[i];
 
-                        CurrentKeyboardStates[i] = Keyboard.GetState((PlayerIndex)i);
+                        CurrentKeyboardStates[i] = i == 0 ? Keyboard.GetState() : new KeyboardState();
                         CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
     
                 }
@@ -133,7 +134,7 @@ namespace Pulsar
                     LastKeyboardStates[i] = CurrentKeyboardStates[i];
                     LastGamePadStates[i] = CurrentGamePadStates[i];
 
-                    CurrentKeyboardStates[i] = Keyboard.GetState((PlayerIndex)i);
+                    CurrentKeyboardStates[i] = i == 0 ? Keyboard.GetState() : new KeyboardState();
                     CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
 
                 }

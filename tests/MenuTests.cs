@@ -1,0 +1,146 @@
+using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Pulsar;
+using Xunit;
+
+/// <summary>The start and the menus, driven through the ScreenManager with the controller stand-in.</summary>
+[Collection("Game")]
+public class MenuTests
+{
+    readonly GameFixture fixture;
+    readonly ScreenManager manager;
+
+    public MenuTests(GameFixture fixture)
+    {
+        this.fixture = fixture;
+        manager = fixture.ScreenManager;
+        Guide.IsTrialMode = true;
+    }
+
+    [Fact]
+    public void StartShowsTheSplashThenPressStartWhichLoadsSavedDataAndOpensTheMainMenu()
+    {
+        Assert.Equal(new[] { typeof(BackgroundScreen), typeof(PressStartScreen), typeof(LogoSplashScreen) }, fixture.InitialScreens);
+        Options.musicVolume = 0.4f;
+        Pulsar.Game.storage.StartSaveData();
+        Options.musicVolume = 1;
+
+        foreach (GameScreen screen in manager.GetScreens())
+            manager.RemoveScreen(screen);
+        PressStartScreen pressStart = new PressStartScreen();
+        manager.AddScreen(new BackgroundScreen());
+        manager.AddScreen(pressStart);
+        manager.AddScreen(new LogoSplashScreen());
+
+        Drive.Frames(manager, 350);
+        Assert.IsType<LogoSplashScreen>(Drive.Top(manager));
+        Assert.Equal(1, Options.musicVolume);
+        Drive.Frames(manager, 100);
+        Assert.Equal(0.4f, Options.musicVolume);
+
+        Drive.Frames(manager, 5000);
+        Assert.Same(pressStart, Drive.Top(manager));
+        Assert.True(pressStart.IsActive);
+
+        Drive.Press(manager, Keys.P);
+        Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+    }
+
+    [Fact]
+    public void MainMenuSelectionWrapsAndExitAsksFirst()
+    {
+        Drive.Show(manager, new MainMenuScreen());
+        for (int i = 0; i < 6; i++)
+            Drive.Press(manager, Keys.G);
+        Drive.Press(manager, Keys.Z);
+        Assert.IsType<TrackSelectScreen>(Drive.Top(manager));
+
+        Drive.Show(manager, new MainMenuScreen());
+        Drive.Press(manager, Keys.T);
+        Drive.Press(manager, Keys.Z);
+        Assert.IsType<MessageBoxScreen>(Drive.Top(manager));
+        Drive.Press(manager, Keys.X);
+        Drive.Frames(manager, 500);
+        Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+
+        FieldInfo shouldExit = typeof(Microsoft.Xna.Framework.Game).GetField("_shouldExit", BindingFlags.NonPublic | BindingFlags.Instance);
+        Drive.Press(manager, Keys.Z);
+        Assert.False((bool)shouldExit.GetValue(fixture.Game));
+        Drive.Press(manager, Keys.Z);
+        Assert.True((bool)shouldExit.GetValue(fixture.Game));
+        shouldExit.SetValue(fixture.Game, false);
+    }
+
+    [Fact]
+    public void OptionsVolumeStepsWrapsAndIsSavedOnLeaving()
+    {
+        Options.musicVolume = 0.9f;
+        Drive.Show(manager, new MainMenuScreen(), new OptionsMenuScreen());
+
+        Drive.Press(manager, Keys.Z);
+        Assert.Equal(1, Options.musicVolume, 3);
+        Drive.Press(manager, Keys.Z);
+        Assert.Equal(0, Options.musicVolume);
+        Drive.Press(manager, Keys.H);
+        Assert.Equal(0.1f, Options.musicVolume, 3);
+        Drive.Press(manager, Keys.F);
+        Drive.Press(manager, Keys.F);
+        Assert.Equal(1, Options.musicVolume);
+
+        Drive.Press(manager, Keys.X);
+        Drive.Frames(manager, 1500);
+        Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+        Options.musicVolume = 0.5f;
+        Pulsar.Game.storage.StartLoadData();
+        Assert.Equal(1, Options.musicVolume);
+    }
+
+    [Fact]
+    public void CreditsControlsAndPurchaseEachReturnToTheMainMenu()
+    {
+        Drive.Show(manager, new MainMenuScreen(), new CreditsMenuScreen());
+        Drive.Press(manager, Keys.X);
+        Drive.Frames(manager, 1500);
+        Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+
+        Drive.Press(manager, Keys.G);
+        Drive.Press(manager, Keys.Z);
+        Assert.IsType<ControlsScreen>(Drive.Top(manager));
+        Drive.Press(manager, Keys.X);
+        Drive.Frames(manager, 1500);
+        Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+
+        Drive.Press(manager, Keys.G);
+        Drive.Press(manager, Keys.G);
+        Drive.Press(manager, Keys.Z);
+        Assert.IsType<CannotPurchaseScreen>(Drive.Top(manager));
+        Drive.Press(manager, Keys.X);
+        Drive.Frames(manager, 1500);
+        Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+    }
+
+    [Fact]
+    public void SoundSetStepsAndWrapsBothWays()
+    {
+        Options.selectedTrack = 1;
+        Drive.Show(manager, new MainMenuScreen(), new TrackSelectScreen());
+
+        Drive.Press(manager, Keys.G);
+        Drive.Press(manager, Keys.H);
+        Assert.Equal(2, Options.selectedTrack);
+        Drive.Press(manager, Keys.F);
+        Drive.Press(manager, Keys.F);
+        Assert.Equal(7, Options.selectedTrack);
+        Drive.Press(manager, Keys.Z);
+        Assert.Equal(1, Options.selectedTrack);
+        Assert.Equal(1, Options.level);
+
+        Drive.Press(manager, Keys.G);
+        Drive.Press(manager, Keys.G);
+        Drive.Press(manager, Keys.Z);
+        Drive.Frames(manager, 1500);
+        Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+    }
+}
