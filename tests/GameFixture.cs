@@ -40,11 +40,15 @@ public class GameCollection : ICollectionFixture<GameFixture> { }
 
 public static class Drive
 {
-    /// <summary>Runs the screen manager for the given milliseconds in 50 ms frames.</summary>
-    public static void Frames(ScreenManager manager, double milliseconds)
+    /// <summary>Updates and draws the screen manager for the given milliseconds in frames of the given length.</summary>
+    public static void Frames(ScreenManager manager, double milliseconds, double frame = 50)
     {
-        for (double t = 0; t < milliseconds; t += 50)
-            manager.Update(new GameTime(TimeSpan.FromMilliseconds(t), TimeSpan.FromMilliseconds(50)));
+        for (double t = 0; t < milliseconds; t += frame)
+        {
+            GameTime time = new GameTime(TimeSpan.FromMilliseconds(t), TimeSpan.FromMilliseconds(frame));
+            manager.Update(time);
+            manager.Draw(time);
+        }
     }
 
     /// <summary>Holds the controller stand-in's keys for one frame, then lets go for one.</summary>
