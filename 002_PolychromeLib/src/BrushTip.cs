@@ -20,10 +20,8 @@ namespace PolychromeLib
 		}
 
 		// Token: 0x06000597 RID: 1431 RVA: 0x000235D8 File Offset: 0x000217D8
-		public virtual void Update(GameTime gameTime)
+		public override void Update(GameTime gameTime)
 		{
-			// This hides rather than overrides Agent.Update(GameTime), so calls through an Agent
-			// reference skip the jitter.
 			this.UpdateBehavior(gameTime);
 			if (this.useScaleJitter)
 			{

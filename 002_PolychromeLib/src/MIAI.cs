@@ -77,11 +77,11 @@ namespace PolychromeLib
         }
         public virtual void AddNote(int noteNum)
         {
-
+            AddNote();
         }
         public virtual void AddNote(int noteNum, Vector2 thisScreenPos)
         {
-
+            AddNote(noteNum);
         }
         public virtual void AddNote()
         {

@@ -61,13 +61,18 @@ namespace PolychromeLib
             }
         }
 
+        /// <summary>
+        /// Rewinds playback to the first note.
+        /// </summary>
         public void InitializeRecording()
         {
-
+            nextNote = 0;
+            noMoreNotes = false;
         }
 
         public void AddNote(MNote thisNote)
         {
+            thisNote.bar -= startingBar;
             noteList.Add(thisNote);
         }
 

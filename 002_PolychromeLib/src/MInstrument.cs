@@ -74,7 +74,7 @@ namespace PolychromeLib
 
         //Recording Note functions:
 
-        void AddToRecordingList()
+        public void AddToRecordingList()
         {
             // Until this runs, recordingID stays 0.
             recordingID = MInstrumentRecorder.AddInstrumentToRecordingList(this);

@@ -75,6 +75,7 @@ namespace PolychromeLib
             for (int i = 0; i < recordings.Count; i += 1)
             {
                 recordings[i].startingBar = thisBar;
+                recordings[i].InitializeRecording();
             }
         }
         public static void stopPlayback()
@@ -92,14 +93,14 @@ namespace PolychromeLib
         }
 
         /// <summary>
-        /// Returns the count after adding, so the new entry's index is this value minus 1.
+        /// Returns the new entry's index.
         /// </summary>
         public static int AddInstrumentToRecordingList(MInstrument thisInstrument)
         {
             instruments.Add(thisInstrument);
             recordings.Add(new MIRecording(thisInstrument));
 
-            return instruments.Count;
+            return instruments.Count - 1;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace PolychromeLib {
 			if (this.noteOffset >= 0) {
 				for (int i = 0; i < notesSize.Y; i++) {
 					if (this.notes[this.barCounter, i].on) {
-						ai.PlayNote((int)notesSize.Y - i - 1, notes[posX, i].volume);
+						ai.PlayNote((int)notesSize.Y - i - 1, notes[barCounter, i].volume);
 					}
 				}
 				return;
@@ -60,7 +60,7 @@ namespace PolychromeLib {
 			}
 			for (int j = 0; j < this.notesSize.Y; j++) {
 				if (this.notes[this.barToCheck, j].on) {
-					this.ai.PlayNote((int)this.notesSize.Y - j - 1, this.notes[this.posX, j].volume);
+					this.ai.PlayNote((int)this.notesSize.Y - j - 1, this.notes[this.barToCheck, j].volume);
 				}
 			}
 		}

@@ -34,6 +34,7 @@ namespace PolychromeLib
 			this.ui = thisInterface;
 			this.ai = thisAi;
 			this.ui.AssignAi(this.ai);
+			this.ai.AssignInstrument(thisInstrument);
 		}
 
 		// Token: 0x060006C2 RID: 1730 RVA: 0x00029AB9 File Offset: 0x00027CB9

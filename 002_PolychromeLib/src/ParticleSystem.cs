@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 
 namespace PolychromeLib
 {
@@ -14,8 +15,10 @@ namespace PolychromeLib
         int firstActiveParticle;
         int firstFreeParticle;
         float currentTime;
+        BasicEffect effect;
 
         public float particleDuration = 2;
+        public float size = 0.1f;
 
         public ParticleSystem(int maxParticles)
         {
@@ -49,6 +52,31 @@ namespace PolychromeLib
 
             while (firstActiveParticle != firstFreeParticle && currentTime - particles[firstActiveParticle].Time > particleDuration)
                 firstActiveParticle = (firstActiveParticle + 1) % particles.Length;
+        }
+
+        /// <summary>
+        /// Draws each active particle as a small triangle of its random colour, facing down -Z.
+        /// </summary>
+        public void Draw(GraphicsDevice device, Matrix view, Matrix projection)
+        {
+            int count = ActiveParticleCount;
+            if (count == 0)
+                return;
+            if (effect == null)
+                effect = new BasicEffect(device) { VertexColorEnabled = true };
+            VertexPositionColor[] vertices = new VertexPositionColor[count * 3];
+            for (int i = 0; i < count; i++)
+            {
+                ParticleVertex p = particles[(firstActiveParticle + i) % particles.Length];
+                Vector3 at = p.Position;
+                vertices[i * 3] = new VertexPositionColor(at + new Vector3(0, size, 0), p.Random);
+                vertices[i * 3 + 1] = new VertexPositionColor(at + new Vector3(size, -size, 0), p.Random);
+                vertices[i * 3 + 2] = new VertexPositionColor(at + new Vector3(-size, -size, 0), p.Random);
+            }
+            effect.View = view;
+            effect.Projection = projection;
+            effect.CurrentTechnique.Passes[0].Apply();
+            device.DrawUserPrimitives(PrimitiveType.TriangleList, vertices, 0, count);
         }
     }
 }

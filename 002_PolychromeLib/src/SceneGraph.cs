@@ -76,8 +76,6 @@ namespace PolychromeLib
             renderer.cameraViewMatrix = cameraViewMatrix;
             if (renderer != null)
                 renderer.DrawScene(this);
-
-            renderer.DrawScene(this);
         }
         public void ClearSceneItemList()
         {

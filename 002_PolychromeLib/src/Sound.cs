@@ -75,6 +75,8 @@ namespace PolychromeLib
             {
                 cueSequence.Add(thisName + "_" + i);
             }
+            // A queued play starts the sequence with its first cue.
+            cueName = thisName + "_0";
         }
 
         /// <summary>

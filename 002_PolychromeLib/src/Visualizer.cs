@@ -100,7 +100,7 @@ namespace PolychromeLib
 			spiral_2.accent2 = accent;
 			spiral_2.Initialize();
 			spiral_2.partSys2Ds[0].minScale = 1.8f;
-			spiral_2.partSys2Ds[0].minScale = 2.5f;
+			spiral_2.partSys2Ds[0].maxScale = 2.5f;
 			spiral_2.partSys2Ds[0].minNumParticles = 1;
 			spiral_2.partSys2Ds[0].maxNumParticles = 1;
 			this.patches[0] = spiral_2;
@@ -117,7 +117,7 @@ namespace PolychromeLib
 			diff.partSys2Ds[0].minNumParticles = 2;
 			diff.partSys2Ds[0].maxNumParticles = 5;
 			diff.partSys2Ds[0].minScale = 0.2f;
-			diff.partSys2Ds[0].minScale = 0.3f;
+			diff.partSys2Ds[0].maxScale = 0.3f;
 			this.patches[1] = diff;
 			VisPatch wavy_1 = new VisPatch("wavy_1");
 			wavy_1.AddPartSys2D(new PsFullScreen_1(this.sceneGraph, 2));
@@ -130,7 +130,7 @@ namespace PolychromeLib
 			wavy_1.accent2 = accent;
 			wavy_1.Initialize();
 			wavy_1.partSys2Ds[0].minScale = 1f;
-			wavy_1.partSys2Ds[0].minScale = 1.7f;
+			wavy_1.partSys2Ds[0].maxScale = 1.7f;
 			wavy_1.partSys2Ds[0].minNumParticles = 1;
 			wavy_1.partSys2Ds[0].maxNumParticles = 1;
 			this.patches[2] = wavy_1;
@@ -180,7 +180,7 @@ namespace PolychromeLib
 			wavy_2.accent2 = accent;
 			wavy_2.Initialize();
 			wavy_2.partSys2Ds[0].minScale = 1.8f;
-			wavy_2.partSys2Ds[0].minScale = 2.5f;
+			wavy_2.partSys2Ds[0].maxScale = 2.5f;
 			wavy_2.partSys2Ds[0].minNumParticles = 1;
 			wavy_2.partSys2Ds[0].maxNumParticles = 1;
 			this.patches[5] = wavy_2;
@@ -197,7 +197,7 @@ namespace PolychromeLib
 			wavy_3.partSys2Ds[0].minRotationSpeed = -0.02f;
 			wavy_3.partSys2Ds[0].maxRotationSpeed = 0.02f;
 			wavy_3.partSys2Ds[0].minScale = 1.8f;
-			wavy_3.partSys2Ds[0].minScale = 2.8f;
+			wavy_3.partSys2Ds[0].maxScale = 2.8f;
 			wavy_3.partSys2Ds[0].minNumParticles = 1;
 			wavy_3.partSys2Ds[0].maxNumParticles = 1;
 			this.patches[6] = wavy_3;
@@ -214,7 +214,7 @@ namespace PolychromeLib
 			diamonds_1.partSys2Ds[0].minRotationSpeed = -0.12f;
 			diamonds_1.partSys2Ds[0].maxRotationSpeed = 0.12f;
 			diamonds_1.partSys2Ds[0].minScale = 1f;
-			diamonds_1.partSys2Ds[0].minScale = 1.3f;
+			diamonds_1.partSys2Ds[0].maxScale = 1.3f;
 			diamonds_1.partSys2Ds[0].minNumParticles = 2;
 			diamonds_1.partSys2Ds[0].maxNumParticles = 4;
 			this.patches[7] = diamonds_1;
@@ -231,7 +231,7 @@ namespace PolychromeLib
 			squigleCoin_1.partSys2Ds[0].minRotationSpeed = -0.12f;
 			squigleCoin_1.partSys2Ds[0].maxRotationSpeed = 0.12f;
 			squigleCoin_1.partSys2Ds[0].minScale = 1f;
-			squigleCoin_1.partSys2Ds[0].minScale = 1f;
+			squigleCoin_1.partSys2Ds[0].maxScale = 1f;
 			squigleCoin_1.partSys2Ds[0].minNumParticles = 1;
 			squigleCoin_1.partSys2Ds[0].maxNumParticles = 1;
 			this.patches[8] = squigleCoin_1;
@@ -248,7 +248,7 @@ namespace PolychromeLib
 			tieDie_1.partSys2Ds[0].minRotationSpeed = -0.12f;
 			tieDie_1.partSys2Ds[0].maxRotationSpeed = 0.12f;
 			tieDie_1.partSys2Ds[0].minScale = 1f;
-			tieDie_1.partSys2Ds[0].minScale = 1.5f;
+			tieDie_1.partSys2Ds[0].maxScale = 1.5f;
 			tieDie_1.partSys2Ds[0].minNumParticles = 1;
 			tieDie_1.partSys2Ds[0].maxNumParticles = 2;
 			this.patches[9] = tieDie_1;
@@ -265,7 +265,7 @@ namespace PolychromeLib
 			diamonds_1b.partSys2Ds[0].minRotationSpeed = -0.32f;
 			diamonds_1b.partSys2Ds[0].maxRotationSpeed = 0.32f;
 			diamonds_1b.partSys2Ds[0].minScale = 1.4f;
-			diamonds_1b.partSys2Ds[0].minScale = 1.9f;
+			diamonds_1b.partSys2Ds[0].maxScale = 1.9f;
 			diamonds_1b.partSys2Ds[0].minNumParticles = 2;
 			diamonds_1b.partSys2Ds[0].maxNumParticles = 4;
 			this.patches[10] = diamonds_1b;

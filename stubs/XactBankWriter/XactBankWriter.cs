@@ -1,8 +1,9 @@
 // Stands in for Microsoft's XACT tool: writes placeholder XACT banks that MonoGame's Xact readers load.
-// Usage: XactBankWriter <cues.txt> <outDir> <xgsName>
+// Usage: XactBankWriter <cues.txt> <outDir> <xgsName> [dB]
 // Writes <xgsName>.xgs (categories Global, Default, Music; cue variable Volume 0..1 with an RPC curve
-// giving loudness proportional to it), "Wave Bank.xwb" and "Sound Bank.xsb": one cue per listed name,
-// each a 0.3 s 16-bit mono sine, 220 Hz for the first and a semitone higher for each next one.
+// giving loudness proportional to it, or with dB a level -96..0 in decibels), "Wave Bank.xwb" and
+// "Sound Bank.xsb": one cue per listed name, each a 0.3 s 16-bit mono sine, 220 Hz for the first and a
+// semitone higher for each next one.
 using System;
 using System.IO;
 using System.Linq;
@@ -26,6 +27,7 @@ namespace XactBankWriter
         {
             string[] cues = File.ReadAllLines(args[0]).Select(s => s.Trim()).Where(s => s != "").ToArray();
             int n = cues.Length;
+            bool dB = args.Length > 3 && args[3] == "dB";
             Directory.CreateDirectory(args[1]);
             byte[] cats = Names("Global", "Default", "Music"), vars = Names("Volume"), cueNames = Names(cues);
             byte[] bank = new byte[64];
@@ -42,12 +44,13 @@ namespace XactBankWriter
                 {   // no instance limit, no fades, 0 dB, public
                     w.Write((byte)0xff); w.Write(0); w.Write((byte)0); w.Write((ushort)0); w.Write((byte)0xb4); w.Write((byte)2);
                 }
-                w.Write((byte)5); w.Write(1f); w.Write(0f); w.Write(1f); // Volume: public, per cue; init 1, min 0, max 1
+                w.Write((byte)5); w.Write(dB ? 0f : 1f); w.Write(dB ? -96f : 0f); w.Write(dB ? 0f : 1f); // Volume: public, per cue; init, min, max
                 w.Write(cats); w.Write(vars);
-                // Curve on variable 0 for parameter Volume, in 1/100 dB: 20 log10(v) at v = 1/16 .. 1, -96 dB at 0.
+                // Curve on variable 0 for parameter Volume, in 1/100 dB: 20 log10(v) at v = 1/16 .. 1, -96 dB at 0
+                // (dB: v itself, at v = -96, -64 .. 0).
                 w.Write((ushort)0); w.Write((byte)6); w.Write((ushort)0);
-                w.Write(0f); w.Write(-9600f); w.Write((byte)0);
-                for (int k = 4; k >= 0; k--) { w.Write(1f / (1 << k)); w.Write(-602.06f * k); w.Write((byte)0); }
+                w.Write(dB ? -96f : 0f); w.Write(-9600f); w.Write((byte)0);
+                for (int k = 4; k >= 0; k--) { w.Write(dB ? -16f * k : 1f / (1 << k)); w.Write(dB ? -1600f * k : -602.06f * k); w.Write((byte)0); }
             });
 
             // .xwb: header and 5 segments, bank data (84 bytes), 24 bytes per entry, then the waves.
