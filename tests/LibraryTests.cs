@@ -1,0 +1,159 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using PolychromeLib;
+using Xunit;
+
+/// <summary>The library's own jobs, through its classes alone.</summary>
+[Collection("Game")]
+public class LibraryTests
+{
+    readonly GraphicsDevice device;
+
+    public LibraryTests(GameFixture fixture)
+    {
+        device = fixture.Game.GraphicsDevice;
+    }
+
+    static T Field<T>(object o, string name) =>
+        (T)(o as System.Type ?? o.GetType()).GetField(name, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).GetValue(o);
+
+    /// <summary>Hands every texture name the same small texture.</summary>
+    class Textures : ContentManager
+    {
+        readonly GraphicsDevice device;
+        public Textures(GraphicsDevice device) : base(new GameServiceContainer()) { this.device = device; }
+        public override T Load<T>(string name) => (T)(object)new Texture2D(device, 8, 8);
+    }
+
+    class StepBuffer : MNoteBuffer
+    {
+        public StepBuffer() : base(2, 4, null) { }
+        public int Step => posX;
+    }
+
+    static void Step(int sixteenth, bool barStart)
+    {
+        MusicTimer.startOf16Note = true;
+        MusicTimer.startOfBar = barStart;
+        MusicTimer.note16Counter = sixteenth;
+    }
+
+    [Fact]
+    public void APadNotePlaysOnTheTimerWithAPulseAndIsRecordedForPlayback()
+    {
+        AudioManager audio = new AudioManager();
+        audio.Initialize(120, "Content/Audio/Level_1/", "PulsarAudio_level_1");
+        MInstrument organ = new MInstrument(audio, 5, "organ");
+        MInstrumentRecorder.Initialize();
+        organ.AddToRecordingList();
+        SceneGraph sceneGraph = new SceneGraph(Pulsar.Game.renderer);
+        Texture2D note = new Texture2D(device, 8, 8), pulse = new Texture2D(device, 8, 8), cursor = new Texture2D(device, 8, 8);
+        MII_gridSequencer grid = new MII_gridSequencer("grid", 1, 5, new Rectangle(0, 0, 384, 120), sceneGraph, note, pulse, cursor, cursor);
+        MPart part = new MPart("part", organ, grid, new MIIA_looper("looper", 1, 5));
+        // A at step 3 of the top row, note 4: organ_4
+        part.ProcessInput(0, new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, Buttons.A), new GamePadState(), new Vector2(72, 0));
+        KSprite Cell(Texture2D t, Vector2 at) => sceneGraph.sceneItems.OfType<KSprite>().Single(s => s.textures.diffuse == t && s.pos == at);
+        Assert.True(Cell(note, new Vector2(72, 0)).visible);
+
+        MusicTimer timer = new MusicTimer();
+        timer.Initialize(120);
+        double barTime = 0;
+        bool pulsed = false;
+        void Frames(int n)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                barTime = MusicTimer.startOfBar ? 0 : barTime + 1000 / 60.0;
+                timer.Update(1000 / 60.0, (float)barTime);
+                part.Update();
+                MInstrumentRecorder.Update();
+                pulsed |= Cell(pulse, new Vector2(72 - 28, -26)).visible;
+            }
+        }
+        MInstrumentRecorder.startRecording();
+        Frames(60);
+        MInstrumentRecorder.stopRecording();
+        Assert.True(pulsed);
+        MIRecording recording = Field<List<MIRecording>>(typeof(MInstrumentRecorder), "recordings").Single();
+        MNote played = Assert.Single(Field<MNote[]>(recording, "noteArray"));
+        Assert.Equal((4, 0, 3), (played.noteNum, played.bar, played.sixteenth));
+
+        MInstrumentRecorder.startPlayback(MusicTimer.bar + 1);
+        Frames(70);
+        Assert.False(Field<bool>(recording, "noMoreNotes"));
+        Frames(60);
+        Assert.True(Field<bool>(recording, "noMoreNotes"));
+    }
+
+    [Fact]
+    public void TheNoteBufferStepsSixteenthsAcrossItsBarsAndWrapsTheOffset()
+    {
+        StepBuffer buffer = new StepBuffer();
+        Step(0, true);
+        buffer.Update();
+        Assert.Equal(16, buffer.Step);
+        Step(5, false);
+        buffer.Update();
+        Assert.Equal(21, buffer.Step);
+        MusicTimer.startOf16Note = false;
+        MusicTimer.note16Counter = 6;
+        buffer.Update();
+        Assert.Equal(21, buffer.Step);
+        buffer.noteOffset = 3;
+        Step(0, true);
+        buffer.Update();
+        Assert.Equal(29, buffer.Step);
+    }
+
+    [Fact]
+    public void RecordingsKeepBarsFromTheirStartAndReplayFromTheGivenBar()
+    {
+        MInstrumentRecorder.Initialize();
+        MInstrument instrument = new MInstrument(new AudioManager(), 4);
+        Assert.Equal(0, MInstrumentRecorder.AddInstrumentToRecordingList(instrument));
+        Assert.Equal(1, MInstrumentRecorder.AddInstrumentToRecordingList(instrument));
+
+        MIRecording recording = new MIRecording(instrument) { startingBar = 10 };
+        MNote note = new MNote(2, 13, 5, 0);
+        recording.AddNote(note);
+        Assert.Equal(3, note.bar);
+        recording.EndRecording();
+        recording.startingBar = 20;
+        MusicTimer.bar = 22;
+        Step(5, false);
+        recording.UpdatePlayback();
+        Assert.Equal(0, Field<int>(recording, "nextNote"));
+        MusicTimer.bar = 23;
+        recording.UpdatePlayback();
+        Assert.Equal(1, Field<int>(recording, "nextNote"));
+        recording.InitializeRecording();
+        Assert.Equal(0, Field<int>(recording, "nextNote"));
+    }
+
+    [Fact]
+    public void ThePieMenuTakesItsSliceFromTheStickOutsideTheDeadZone()
+    {
+        UIPieMenu pie = new UIPieMenu(new SceneGraph(Pulsar.Game.renderer), new Textures(device), "pie");
+        Vector2[] around = { new(0, 1), new(-1, 1), new(-1, 0), new(-1, -1), new(0, -1), new(1, -1), new(1, 0), new(1, 1) };
+        Assert.Equal(Enumerable.Range(0, 8), around.Select(pie.SliceFromVector));
+        Assert.Equal(-1, pie.SliceFromVector(new Vector2(0.2f, -0.15f)));
+        Assert.Equal(-1, pie.SliceFromVector(Vector2.Zero));
+    }
+
+    [Fact]
+    public void HuesTurnRoundTheColourWheelAndProductsClampToFull()
+    {
+        Vector3 red = KColorMath.RGBtoHLS(Color.Red);
+        Assert.Equal(new Vector3(360, 0.5f, 1), red);
+        Assert.Equal(new Color(0, 255, 0), KColorMath.HLStoRGB(KColorMath.ModifyHue(red, 120)));
+        Assert.Equal(new Color(0, 0, 255), KColorMath.HLStoRGB(KColorMath.ModifyHue(red, -120)));
+        Assert.Equal(10, KColorMath.ModifyHue(new Vector3(350, 0.5f, 1), 20).X);
+        Assert.Equal(new Color(255, 0, 0, 255), KColorMath.ColorMultiply(new Color(255, 0, 255, 255), new Color(255, 255, 0, 255)));
+        Assert.Equal(new Color(255, 255, 255, 255), KColorMath.ColorMultiply(new Color(100, 100, 100, 100), 4f));
+    }
+}
