@@ -31,7 +31,8 @@ public class GameFixture : IDisposable
 
     public void Dispose()
     {
-        Directory.Delete(StoragePath, true);
+        if (Directory.Exists(StoragePath))
+            Directory.Delete(StoragePath, true);
     }
 }
 
