@@ -6,7 +6,7 @@ namespace Pulsar
 {
     /// <summary>
     /// A popup question over the dimmed screens beneath. Accepting raises Accepted and closes the
-    /// box; cancelling raises Cancelled and closes it.
+    /// box; cancelling closes it.
     /// </summary>
     class MessageBoxScreen : GameScreen
     {
@@ -14,7 +14,6 @@ namespace Pulsar
         Texture2D bkTexture;
 
         public event EventHandler<EventArgs> Accepted;
-        public event EventHandler<EventArgs> Cancelled;
 
         public MessageBoxScreen(string message)
         {
@@ -40,8 +39,6 @@ namespace Pulsar
             }
             else if (input.MenuCancel)
             {
-                if (Cancelled != null)
-                    Cancelled(this, EventArgs.Empty);
                 ExitScreen();
             }
         }
