@@ -77,7 +77,9 @@ public class MenuTests
     public void OptionsVolumeStepsWrapsAndIsSavedOnLeaving()
     {
         Options.musicVolume = 0.9f;
-        Drive.Show(manager, new MainMenuScreen(), new OptionsMenuScreen());
+        OptionsMenuScreen options = new OptionsMenuScreen();
+        Drive.Show(manager, new MainMenuScreen(), options);
+        MenuEntry entry = (MenuEntry)typeof(OptionsMenuScreen).GetField("musicVolumeMenuEntry", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(options);
 
         Drive.Press(manager, Keys.Z);
         Assert.Equal(1, Options.musicVolume, 3);
@@ -89,12 +91,20 @@ public class MenuTests
         Drive.Press(manager, Keys.F);
         Assert.Equal(1, Options.musicVolume);
 
+        // Stepping down from 100 shows every tenth, reaches silence, then wraps to 100.
+        foreach (int shown in new[] { 90, 80, 70, 60, 50, 40, 30, 20, 10, 0, 100, 90, 80 })
+        {
+            Drive.Press(manager, Keys.F);
+            Assert.Equal("Music Volume: " + shown, entry.Text);
+            Assert.Equal(shown / 100f, Options.musicVolume, 3);
+        }
+
         Drive.Press(manager, Keys.X);
         Drive.Frames(manager, 1500);
         Assert.IsType<MainMenuScreen>(Drive.Top(manager));
         Options.musicVolume = 0.5f;
         Pulsar.Game.storage.StartLoadData();
-        Assert.Equal(1, Options.musicVolume);
+        Assert.Equal(0.8f, Options.musicVolume, 3);
     }
 
     [Fact]

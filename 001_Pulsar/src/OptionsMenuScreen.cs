@@ -26,7 +26,7 @@ namespace Pulsar {
 
 		//Fills in the latest values for the options screen entries
 		void SetMenuEntryText() {
-			musicVolumeMenuEntry.Text = "Music Volume: " + (int)(Options.musicVolume * 10.0f) * 10;
+			musicVolumeMenuEntry.Text = "Music Volume: " + (int)Math.Round(Options.musicVolume * 10.0f) * 10;
 		}
 
 		//Only the "Music Volume" option can be changed with DPad
@@ -49,7 +49,7 @@ namespace Pulsar {
 					Options.musicVolume -= 0.1f;
 
 					if (Options.musicVolume < 0.0f) {
-						Options.musicVolume = 1;
+						Options.musicVolume = Options.musicVolume < -0.05 ? 1 : 0.0f;
 					}
 
 					SetMenuEntryText();
