@@ -78,6 +78,23 @@ public class GameplayTests
         Drive.Press(manager, Keys.Q);
         Assert.All(Enumerable.Range(0, 32), step => Assert.Equal(0, Energy(step, 8)));
         Assert.False(GameplayScreen.seqs[8].sequenceList[1].note[0]);
+
+        // A held while the D-pad steps left paints every cell entered; B held while it steps back clears them.
+        int x = Field<int[]>("cursorCell")[0];
+        foreach ((Keys button, Keys step, float energy) in new[] { (Keys.Z, Keys.F, 100f), (Keys.X, Keys.H, 0f) })
+        {
+            VirtualController.Update(new KeyboardState(button));
+            Drive.Frames(manager, 50);
+            for (int i = 0; i < 3; i++)
+            {
+                VirtualController.Update(new KeyboardState(button, step));
+                Drive.Frames(manager, 50);
+                VirtualController.Update(new KeyboardState(button));
+                Drive.Frames(manager, 50);
+            }
+            Hold(manager, 0);
+            Assert.All(Enumerable.Range(x - 3, 4), cell => Assert.Equal(energy, Energy(cell, 8)));
+        }
     }
 
     [Fact]

@@ -1272,9 +1272,6 @@ namespace Pulsar
         {
             if (cursor.pos.Y < 580)                         // If the cursor's in the grid...
             {
-                // This holds the previous cell array, which is fine because GridCellNearLocation
-                // always returns a new array.
-                preCursorCell = cursorCell;
                 cursorCell = GridCellNearLocation(cursor.pos);
 
                 // Notes are painted or cleared only when the cursor enters a different cell, so
@@ -1285,6 +1282,8 @@ namespace Pulsar
 
                     if (clearingNotesMode) ClearNoteAtCursorCell();
                 }
+                // A copy, since the D-pad and nudge moves change cursorCell in place.
+                preCursorCell = (int[])cursorCell.Clone();
 
 
                 cursorSprite.pos.X = gridOrg.X - 2 + cursorCell[0] * gridSpacing.X;
