@@ -1,7 +1,7 @@
 // Stand-in for the Xbox 360 controller: an SDL virtual game controller in this process, fed from the
 // keyboard every frame, that MonoGame's GamePad.GetState sees as PlayerIndex.One.
 // Key map (Up, Down, Space, Enter, Escape stay the game's own keyboard keys):
-//   Left stick   W A S D       Right stick up/down  I K      Left trigger  Q
+//   Left stick   W A S D       Right stick up/down  I K      Left trigger  Q   Left shoulder  E
 //   D-pad        T F G H       A Z   B X   X C   Y V         Start P   Back Backspace
 using System;
 using System.Runtime.InteropServices;
@@ -12,7 +12,7 @@ namespace Microsoft.Xna.Framework.GamerServices
     public static unsafe class VirtualController
     {
         // SDL buttons: A B X Y Back Guide Start LStick RStick LB RB DUp DDown DLeft DRight
-        const string B = "ZXCV\b\0P\0\0\0\0TGFH";
+        const string B = "ZXCV\b\0P\0\0E\0TGFH";
         static IntPtr j;
         static delegate* unmanaged<IntPtr, int, byte, int> sb;
         static delegate* unmanaged<IntPtr, int, short, int> sa;

@@ -88,6 +88,14 @@ public class LibraryTests
         Assert.False(Field<bool>(recording, "noMoreNotes"));
         Frames(60);
         Assert.True(Field<bool>(recording, "noMoreNotes"));
+
+        // The left shoulder clears the grid: the note is gone and a new take over a bar records nothing.
+        part.ProcessInput(0, new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, Buttons.LeftShoulder), new GamePadState(), new Vector2(72, 0));
+        Assert.False(Cell(note, new Vector2(72, 0)).visible);
+        MInstrumentRecorder.startRecording();
+        Frames(130);
+        MInstrumentRecorder.stopRecording();
+        Assert.Empty(Field<MNote[]>(recording, "noteArray"));
     }
 
     [Fact]
