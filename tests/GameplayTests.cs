@@ -53,6 +53,18 @@ public class GameplayTests
         Assert.Equal(new Scene_2().GetCueNames().Take(16), GameplayScreen.seqs.Select(s => s.cueName));
         Assert.All(GameplayScreen.seqs, s => Assert.True(s.playingLooping));
         Assert.NotNull(Pulsar.Game.audioManager.soundBank.GetCue("melodic_4"));
+
+        // Outside the loop builder there is no cursor to hide after ten idle seconds.
+        Options.playMode = PlayMode.feedback;
+        try
+        {
+            Play(1);
+            Drive.Frames(manager, 11000, 1000);
+        }
+        finally
+        {
+            Options.playMode = PlayMode.loopBuilder;
+        }
     }
 
     [Fact]

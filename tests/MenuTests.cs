@@ -46,6 +46,18 @@ public class MenuTests
 
         Drive.Press(manager, Keys.P);
         Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+
+        // A press seen just before another player is chosen is not new on every later frame.
+        int playerID = Pulsar.Game.playerID;
+        InputState input = new InputState();
+        Pulsar.Game.playerID = -1;
+        VirtualController.Update(new KeyboardState(Keys.Z));
+        input.Update();
+        Pulsar.Game.playerID = 2;
+        VirtualController.Update(new KeyboardState());
+        input.Update();
+        Pulsar.Game.playerID = playerID;
+        Assert.False(input.MenuSelect);
     }
 
     [Fact]
@@ -126,6 +138,16 @@ public class MenuTests
         Drive.Press(manager, Keys.G);
         Drive.Press(manager, Keys.Z);
         Assert.IsType<CannotPurchaseScreen>(Drive.Top(manager));
+        Drive.Press(manager, Keys.X);
+        Drive.Frames(manager, 1500);
+        Assert.IsType<MainMenuScreen>(Drive.Top(manager));
+
+        // The description screen answers the B of the chosen player's pad only.
+        Options.playerID = 1;
+        Drive.Show(manager, new MainMenuScreen(), new DescriptionScreen());
+        Drive.Press(manager, Keys.X);
+        Options.playerID = 0;
+        Assert.IsType<DescriptionScreen>(Drive.Top(manager));
         Drive.Press(manager, Keys.X);
         Drive.Frames(manager, 1500);
         Assert.IsType<MainMenuScreen>(Drive.Top(manager));

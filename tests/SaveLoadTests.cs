@@ -48,9 +48,19 @@ public class SaveLoadTests
         Drive.Frames(manager, 50);
         Drive.Press(manager, Keys.Z);
         Assert.IsType<MessageBoxScreen>(Drive.Top(manager));
+        // The prompt's buttons are its own: the D-pad leaves the slot, and a held B closes only the prompt.
+        Drive.Press(manager, Keys.G);
+        VirtualController.Update(new KeyboardState(Keys.X));
+        Drive.Frames(manager, 300);
+        VirtualController.Update(new KeyboardState());
+        Drive.Frames(manager, 50);
+        Assert.IsType<SaveGrooveScreen>(Drive.Top(manager));
+        Drive.Press(manager, Keys.Z);
+        Assert.IsType<MessageBoxScreen>(Drive.Top(manager));
         Assert.Equal(60, Slot(0).GrooveNoteData[0].sequenceNoteData[8].noteEnergyData[16]);
         Drive.Press(manager, Keys.Z);
         Assert.Equal(30, Slot(0).GrooveNoteData[0].sequenceNoteData[8].noteEnergyData[16]);
+        Assert.False(Slot(1).hasSavedData);
 
         Drive.Frames(manager, 3000);
         manager.AddScreen(new SaveGrooveScreen());

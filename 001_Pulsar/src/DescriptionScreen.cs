@@ -79,9 +79,8 @@ namespace Pulsar
             // another screen covers it.
             base.Update(gameTime, otherScreenHasFocus, false);
 
-            // Always reads player one's pad, not the chosen playerID, and checks the held state
-            // rather than a new press.
-            currentState = GamePad.GetState(PlayerIndex.One);
+            // Reads the chosen player's pad and checks the held state rather than a new press.
+            currentState = GamePad.GetState((PlayerIndex)Options.playerID);
 
             // The held check fires every frame B is down, so ExitScreen may be called again during
             // the 0.5 second transition off.

@@ -167,7 +167,8 @@ namespace Pulsar
                                                        bool coveredByOtherScreen)
         {
             // false is passed for coveredByOtherScreen. The screen keeps updating, and keeps
-            // reading the pad, even while the overwrite prompt is shown over it.
+            // reading the pad, even while the overwrite prompt is shown over it; ProcessInput acts
+            // on the pad only while this screen has the focus.
             base.Update(gameTime, otherScreenHasFocus, false);
 
             // Process input logic
@@ -205,16 +206,20 @@ namespace Pulsar
 
             curState = GamePad.GetState((PlayerIndex)Options.playerID);
 
+            // The buttons that answer the overwrite prompt are the prompt's alone.
+            if (!IsActive)
+                return;
+
             // check to exit resource modify screen
-            if (curState.Buttons.B == ButtonState.Pressed)
+            if (BPressed(curState, preState))
             {
                 // make sure any deletes that potenially occured get saved to the xml file
                 if (deleteOccurred)
                     Game.storage.StartSaveData();
 
                 // The scene graph is nulled before exiting. Update and Draw check for null, so
-                // frames that run during the exit skip it. The B check compares only the current
-                // state, not a press edge.
+                // frames that run during the exit skip it. The B check takes a press edge, so a B
+                // still held after it cancelled the prompt does not exit too.
                 sceneGraph = null;
                 ExitScreen();
             }

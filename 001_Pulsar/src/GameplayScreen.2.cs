@@ -961,10 +961,6 @@ namespace Pulsar
                         if (cursorCell[1] > 0)
                         {
                             cursorCell[1]--;
-
-                            // The up-right case can step right twice in one nudge: once inside the
-                            // check and once after it.
-                            if (cursorCell[0] < 31) cursorCell[0]++;
                         }
                         if (cursorCell[0] < 31) cursorCell[0]++;
                         CenterCursorInGridCell();
@@ -1056,6 +1052,9 @@ namespace Pulsar
                     }
                 }
             }
+
+            // A nudge is cursor input too, so a cursor hidden after idling shows again.
+            cursorTimeSinceInput = 0;
         }
 
         #region update logic
@@ -1130,13 +1129,14 @@ namespace Pulsar
                 }
 
                 // This time is counted only on frames without cursor input. After 10 s of idle
-                // time, whichever cursor sprite is in use is hidden.
+                // time, whichever cursor sprite is in use is hidden; only the loop builder has a
+                // cursor.
                 if (!cursorInputThisUpdate)
                 {
                     cursorTimeSinceInput += (int)gameTime.ElapsedGameTime.TotalMilliseconds;
                 }
 
-                if (cursorTimeSinceInput > cursorTimeTillFadeOut)
+                if (cursorTimeSinceInput > cursorTimeTillFadeOut && Options.playMode == PlayMode.loopBuilder)
                 {
                     if (cursor.pos.Y < 580)
                     {
@@ -1295,7 +1295,7 @@ namespace Pulsar
 
                 curLoop = -1;
                 loopCursorSprite.visible = false;
-                cursorSprite.visible = true;
+                cursorSprite.visible = cursorTimeSinceInput <= cursorTimeTillFadeOut;
             }
             else                                        // The cursor is in the loop area...
             {
@@ -1314,7 +1314,7 @@ namespace Pulsar
                     curLoop = 2;
                 }
                 
-                loopCursorSprite.visible = true;
+                loopCursorSprite.visible = cursorTimeSinceInput <= cursorTimeTillFadeOut;
                 loopCursorSprite.pos.Y = loopBars[curLoop].pos.Y - 1;
             }
         }
@@ -1402,7 +1402,7 @@ namespace Pulsar
         private void DrawArea()
         {
             SpriteBatch spriteBatch;
-            spriteBatch = new SpriteBatch(Game.graphics.GraphicsDevice);
+            spriteBatch = ScreenManager.SpriteBatch;
 
             spriteBatch.Begin();
 
@@ -1426,7 +1426,7 @@ namespace Pulsar
         private void DrawAreaInProgress()
         {
             SpriteBatch spriteBatch;
-            spriteBatch = new SpriteBatch(Game.graphics.GraphicsDevice);
+            spriteBatch = ScreenManager.SpriteBatch;
 
             spriteBatch.Begin();
 

@@ -138,6 +138,13 @@ namespace Pulsar
                     CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
 
                 }
+                else
+                {
+                    // A stopped slot keeps its last reading as both states, so a press it saw
+                    // last does not count as new on every frame.
+                    LastKeyboardStates[i] = CurrentKeyboardStates[i];
+                    LastGamePadStates[i] = CurrentGamePadStates[i];
+                }
             }
 
         }

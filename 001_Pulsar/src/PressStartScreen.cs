@@ -51,6 +51,7 @@ namespace Pulsar {
 
 			if (loadStarted == false) {
 				Game.storage.StartLoadData();
+				loadStarted = true;
 			}
 
 			ScreenManager.AddScreen(new MainMenuScreen());
@@ -87,7 +88,7 @@ namespace Pulsar {
 					Game.playerID = 3;
 					break;
 				case 3:
-					Game.playerID = 0;
+					Game.playerID = 4;
 					break;
 				default:
 					break;
