@@ -87,6 +87,7 @@ namespace PolychromeLib
 
 
             musicCategory = audioEngine.GetCategory("Music");
+            this.bpm = bpm;
             musicTimer.Initialize(bpm);
             // Calling engine Update once after loading lets the streaming wave bank start
             // preparing.
@@ -259,9 +260,10 @@ namespace PolychromeLib
                 float percent = (float)thisSequence.fadeTimePassed / thisSequence.fadeDuration;
 
                 thisSequence.volume = thisSequence.startVolume + (delta * percent);
-                // The last step can overshoot endVolume by at most one frame's worth.
+                // The last step lands on endVolume exactly.
                 if (thisSequence.fadeTimePassed >= thisSequence.fadeDuration)
                 {
+                    thisSequence.volume = thisSequence.endVolume;
                     thisSequence.volumeIsChanging = false;
                 }
 
@@ -273,6 +275,10 @@ namespace PolychromeLib
         /// </summary>
         public void ShutdownAudio()
         {
+            if (soundBankUI != null) { soundBankUI.Dispose(); }
+            if (waveBankUI != null) { waveBankUI.Dispose(); }
+            if (soundBanks != null) { foreach (SoundBank bank in soundBanks) if (bank != null) bank.Dispose(); }
+            if (waveBanks != null) { foreach (WaveBank bank in waveBanks) if (bank != null) bank.Dispose(); }
             if (soundBank != null) { soundBank.Dispose(); }
             soundBank = null;
             if (waveBank != null) { waveBank.Dispose(); }

@@ -143,6 +143,8 @@ namespace PolychromeLib
         public void SelectSlice(int thisSlice)
         {
             UnHilightSlice(curSlice);
+            // A slice left mid-pulse goes back to the resting scale.
+            if (thisSlice != curSlice) slices[curSlice].scale = sliceScale;
             curSlice = thisSlice;
             HilightSlice(thisSlice);
             AimPointer(thisSlice);

@@ -316,17 +316,16 @@ namespace PolychromeLib
 		// Token: 0x0600055F RID: 1375 RVA: 0x00022DF8 File Offset: 0x00020FF8
 		public void ChangePatch()
 		{
-			// The outgoing background colour is captured before currentPatch changes, because the
-			// fade lerps from it.
-			this.oldColor = this.patches[this.currentPatch].colors[0];
+			// The fade lerps from the background as it is now, even mid-fade.
+			this.oldColor = this.bkColor;
 			this.patches[this.currentPatch].DeActivate();
 			// The new index may equal the old one; the patch is then deactivated and reactivated
 			// with new colours.
 			this.currentPatch = RandomNumber.RandomBetween(0, this.patches.Length);
 			this.patches[this.currentPatch].Activate();
 			this.patches[this.currentPatch].RandomizeColors();
-			// Setting this while a fade is running restarts from oldColor without resetting
-			// transitionTime, so the new fade continues from the elapsed time already counted.
+			// A new fade always runs its full duration.
+			this.transitionTime = 0f;
 			this.transitionInProgress = true;
 		}
 
