@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -139,6 +140,12 @@ public class LibraryTests
         MusicTimer.bar = 23;
         recording.UpdatePlayback();
         Assert.Equal(1, Field<int>(recording, "nextNote"));
+        Assert.True(Field<bool>(recording, "noMoreNotes"));
+        // A second take after the first played out starts from its own first note.
+        recording.AddNote(new MNote(3, 20, 2, 0));
+        recording.EndRecording();
+        Assert.Equal(0, Field<int>(recording, "nextNote"));
+        Assert.False(Field<bool>(recording, "noMoreNotes"));
         recording.InitializeRecording();
         Assert.Equal(0, Field<int>(recording, "nextNote"));
     }
@@ -163,5 +170,113 @@ public class LibraryTests
         Assert.Equal(10, KColorMath.ModifyHue(new Vector3(350, 0.5f, 1), 20).X);
         Assert.Equal(new Color(255, 0, 0, 255), KColorMath.ColorMultiply(new Color(255, 0, 255, 255), new Color(255, 255, 0, 255)));
         Assert.Equal(new Color(255, 255, 255, 255), KColorMath.ColorMultiply(new Color(100, 100, 100, 100), 4f));
+
+        // Every category's button colours are its base colour scaled, the last rows too.
+        SoundCategoryConstants.PopulateColorArrayWithBaseColors();
+        Assert.Equal(KColorMath.ColorMultiply(SoundCategoryConstants.colorsTint[16, 0], 0.8f), SoundCategoryConstants.colorsTint[16, 2]);
+    }
+
+    [Fact]
+    public void PercentChanceNeverPassesAtZeroAndAlwaysAtAHundred()
+    {
+        Assert.DoesNotContain(true, Enumerable.Range(0, 2000).Select(_ => RandomNumber.PercentChance(0)));
+        Assert.DoesNotContain(false, Enumerable.Range(0, 2000).Select(_ => RandomNumber.PercentChance(100)));
+    }
+
+    [Fact]
+    public void FadesCountWholeFramesStartFromTheTintAndAFadeInUndoesACancelledFadeOut()
+    {
+        SceneGraph sceneGraph = new SceneGraph(Pulsar.Game.renderer);
+        GameTime Frame(double milliseconds) => new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(milliseconds));
+
+        KSprite sprite = new KSprite(sceneGraph, 1);
+        sprite.FadeOut(1000);
+        sprite.Update(Frame(500));
+        Assert.InRange(sprite.tint.A, 120, 135);
+        sprite.CancelFade();
+        sprite.Fade(0, 1, 2000);
+        sprite.Update(Frame(1500));
+        Assert.InRange(sprite.tint.A, 185, 195);
+        sprite.Update(Frame(600));
+        Assert.Equal(255, sprite.tint.A);
+        Assert.True(sprite.visible);
+
+        KModel model = new KModel(sceneGraph, 1);
+        model.FadeOut(1000);
+        model.Fade(0, 1, 1000);
+        model.Update(Frame(600));
+        model.Update(Frame(600));
+        Assert.Equal(1, model.alpha);
+        Assert.True(model.visible);
+    }
+
+    [Fact]
+    public void AnOptionListEntryGetsItsOwnTextureBackAfterItsPulse()
+    {
+        Texture2D normal = new Texture2D(device, 8, 8), selected = new Texture2D(device, 8, 8), inactive = new Texture2D(device, 8, 8), hiLited = new Texture2D(device, 8, 8);
+        UIOptionList list = new UIOptionList(new SceneGraph(Pulsar.Game.renderer), 12, Vector2.Zero, new Vector2(0, 40), Vector2.Zero, 2, normal, selected, inactive, hiLited);
+        list.GetActiveEntryData(new[] { true, false });
+        KSprite[] entries = Field<KSprite[]>(list, "entrySprites");
+        foreach ((int entry, Texture2D texture) in new[] { (0, normal), (1, inactive) })
+        {
+            list.curEntryID = entry;
+            list.PulseHiLiteCurEntry();
+            Assert.Same(hiLited, entries[entry].textures.diffuse);
+            list.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(300)));
+            Assert.Same(texture, entries[entry].textures.diffuse);
+        }
+    }
+
+    [Fact]
+    public void AnAnimationStartsAndWrapsAtItsPlayLimit()
+    {
+        Type type = typeof(KSprite).Assembly.GetType("PolychromeLib.Texture2DA");
+        object sheet = Activator.CreateInstance(type, new Texture2D(device, 40, 30), 4, 3);
+        (int, int) Cell() => (Field<int>(sheet, "_cx"), Field<int>(sheet, "_cy"));
+        // Frames 6 to 8 of a 4 by 3 sheet are columns 2 to 4 of the second row.
+        type.GetMethod("SetPlayLimit").Invoke(sheet, new object[] { 6, 8 });
+        Assert.Equal((2, 2), Cell());
+        type.GetMethod("Play").Invoke(sheet, null);
+        type.GetMethod("Play").Invoke(sheet, null);
+        Assert.Equal((4, 2), Cell());
+        type.GetMethod("Play").Invoke(sheet, null);
+        Assert.Equal((2, 2), Cell());
+    }
+
+    [Fact]
+    public void ThePostEffectDrawsTheBackdropAndTheCameraDrawsFadedParticlesAndSkipsBareSprites()
+    {
+        Renderer renderer = new Renderer(device);
+        SceneGraph sceneGraph = new SceneGraph(renderer);
+        Color Pixel(int x, int y)
+        {
+            Color[] pixel = new Color[1];
+            device.GetBackBufferData(new Rectangle(x, y, 1, 1), pixel, 0, 1);
+            return pixel[0];
+        }
+
+        renderer.usePostProcessing = true;
+        renderer.AssignPostEffect(new BasicEffect(device) { DiffuseColor = new Vector3(0, 1, 0), Projection = Matrix.CreateOrthographicOffCenter(0, 1280, 720, 0, 0, 1) });
+        renderer.Update(new GameTime());
+        device.Clear(Color.Black);
+        sceneGraph.Draw();
+        Assert.Equal(Color.Lime, Pixel(640, 360));
+
+        renderer.usePostProcessing = false;
+        renderer.Camera2DInitialize(new kCamera2d(Vector2.Zero));
+        renderer.useCamera2D = true;
+        new KSprite(sceneGraph, 1);
+        PsOneSpot_1 particles = new PsOneSpot_1(sceneGraph, 2);
+        particles.Initialize();
+        particles.texture = new Texture2D(device, 8, 8);
+        particles.texture.SetData(Enumerable.Repeat(Color.White, 64).ToArray());
+        particles.AddParticle(new Vector2(300, 300), 1);
+        particles.AddParticle(new Vector2(600, 300), 0);
+        particles.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(4)));
+        renderer.Update(new GameTime());
+        device.Clear(Color.Black);
+        sceneGraph.Draw();
+        Assert.True(Pixel(300, 300).R > 100);
+        Assert.Equal(Color.Black, Pixel(600, 300));
     }
 }

@@ -58,6 +58,7 @@ namespace PolychromeLib
         // sets a new current value for alpha and approximates curve of change over a given duration
         {
             fadeInProgress = true;
+            invisAfterFade = false;
             alpha = value1;
             fadeStartingValue = value1;
             fadeChangeAmount = value2 - value1;
@@ -81,9 +82,7 @@ namespace PolychromeLib
 
         public void UpdateFade(GameTime gametime)
         {
-            // Uses the Milliseconds component, which is whole milliseconds below one second, not
-            // total elapsed time.
-            fadeTimeElapsed += gametime.ElapsedGameTime.Milliseconds;
+            fadeTimeElapsed += (float)gametime.ElapsedGameTime.TotalMilliseconds;
             alpha = fadeStartingValue + ((fadeTimeElapsed / fadeDuration) * fadeChangeAmount);
             if (fadeTimeElapsed >= fadeDuration)
             {

@@ -131,6 +131,7 @@ namespace PolychromeLib
 			// Alpha values are 0 to 1 and are written into tint.A as bytes; the duration is in
 			// milliseconds.
 			this.fadeInProgress = true;
+			this.invisAfterFade = false;
 			this.fadeAlpha = value1;
 			this.fadeStartingValue = value1;
 			this.fadeChangeAmount = value2 - value1;
@@ -143,11 +144,9 @@ namespace PolychromeLib
 		{
 			this.fadeInProgress = true;
 			this.invisAfterFade = true;
-			// Fades from the current alpha to zero and hides the sprite when done. The alpha
-			// starts at 0 unless Fade ran before, so the first FadeOut changes nothing visible but
-			// still hides the sprite.
-			this.fadeStartingValue = this.fadeAlpha;
-			this.fadeChangeAmount = -this.fadeAlpha;
+			// Fades from the tint's current alpha to zero and hides the sprite when done.
+			this.fadeStartingValue = this.tint.A / 255f;
+			this.fadeChangeAmount = -this.fadeStartingValue;
 			this.fadeDuration = duration;
 			this.fadeTimeElapsed = 0f;
 		}
@@ -155,9 +154,7 @@ namespace PolychromeLib
 		// Token: 0x060004CA RID: 1226 RVA: 0x0001E4F8 File Offset: 0x0001C6F8
 		public void UpdateFade(GameTime gametime)
 		{
-			// Milliseconds is only the millisecond component of the TimeSpan, so frames of one
-			// second or more count as less time.
-			this.fadeTimeElapsed += (float)gametime.ElapsedGameTime.Milliseconds;
+			this.fadeTimeElapsed += (float)gametime.ElapsedGameTime.TotalMilliseconds;
 			this.fadeAlpha = this.fadeStartingValue + this.fadeChangeAmount * (this.fadeTimeElapsed / this.fadeDuration);
 			this.tint.A = (byte)(this.fadeAlpha * 255f);
 			if (this.fadeTimeElapsed >= this.fadeDuration)
@@ -179,8 +176,7 @@ namespace PolychromeLib
 		// Token: 0x060004CB RID: 1227 RVA: 0x0001E5D0 File Offset: 0x0001C7D0
 		public void CancelFade()
 		{
-			// Alpha stays where it stopped, and invisAfterFade is not cleared, so a later Fade
-			// that completes will still hide the sprite.
+			// Alpha stays where it stopped; a later Fade clears invisAfterFade.
 			this.fadeInProgress = false;
 		}
 	}

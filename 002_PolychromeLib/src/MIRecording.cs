@@ -79,6 +79,7 @@ namespace PolychromeLib
         public void EndRecording()
         {
             ConvertNoteListToNoteArray();
+            InitializeRecording();
             instrument.StopRecording();
         }
 

@@ -162,10 +162,9 @@ namespace PolychromeLib
                 // Grab a particle from the freelist.
                 Particle p = freeParticles.Dequeue();
                 Vector2 newWhere = Vector2.Zero;
-                // The offset covers only -diameter..0 on each axis, so particles land in a square
-                // up and to the left of where.
-                newWhere.X = where.X - diameter + RandomNumber.RandomBetween(0, diameter);
-                newWhere.Y = where.Y - diameter + RandomNumber.RandomBetween(0, diameter);
+                // The offset covers -diameter/2..diameter/2 on each axis, a square centred on where.
+                newWhere.X = where.X - diameter / 2 + RandomNumber.RandomBetween(0, diameter);
+                newWhere.Y = where.Y - diameter / 2 + RandomNumber.RandomBetween(0, diameter);
 
                 InitializeParticle(p, newWhere);
             }
@@ -419,7 +418,7 @@ namespace PolychromeLib
 
                         // Make the particles fade in and fade out!
 
-                        Color tint = new Color(p.tint.R, p.tint.G, p.tint.B, (byte)(alpha * 255));
+                        Color tint = new Color(p.tint.R, p.tint.G, p.tint.B, (byte)(alpha * 255 * p.alphaMod));
 
                         float scale = p.scale * (startingScale + ((p.scale - startingScale) * normalizedLifetime));
 

@@ -32,8 +32,8 @@ namespace PolychromeLib
         /// </summary>
         public static bool PercentChance(float percentChance)
         {
-            float randomValue = RandomNumber.RandomBetween(0, 100);
-            if (randomValue <= percentChance)
+            float randomValue = RandomNumber.RandomBetween(0f, 100f);
+            if (randomValue < percentChance)
             {
                 return true;
             }

@@ -112,7 +112,8 @@ namespace PolychromeLib
             // one-frame-old copy of layers 0 to 2 underneath this frame.
             if (usePostProcessing == true)
             {
-                spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.None);
+                // Immediate, so the backdrop is drawn while the post effect's pass is applied.
+                spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Immediate, SaveStateMode.None);
                 if (currentPostEffect != null)
                 {
                     currentPostEffect.Begin();
@@ -175,8 +176,7 @@ namespace PolychromeLib
                     if (list[i] is KSprite)
                     {
                         KSprite sprite = (KSprite)list[i];
-                        // A sprite with no diffuse texture is skipped here but not in the camera
-                        // path.
+                        // A sprite with no diffuse texture is skipped, here and in the camera path.
                         if (sprite.textures.diffuse != null)
                         {
                             spriteBatch.Draw(sprite.textures.diffuse, sprite.pos, null, sprite.tint, sprite.rotation, sprite.origin, sprite.scale, SpriteEffects.None, 0f);
@@ -225,7 +225,8 @@ namespace PolychromeLib
                     if (list[i] is KSprite)
                     {
                         KSprite sprite = (KSprite)list[i];
-                        spriteBatch.Draw(sprite.textures.diffuse, sprite.pos - camera2d.position, null, sprite.tint, sprite.rotation, sprite.origin, sprite.scale, SpriteEffects.None, 0f);
+                        if (sprite.textures.diffuse != null)
+                            spriteBatch.Draw(sprite.textures.diffuse, sprite.pos - camera2d.position, null, sprite.tint, sprite.rotation, sprite.origin, sprite.scale, SpriteEffects.None, 0f);
 
                         if (debugDrawBoundingRectangles == true && sprite.debugDrawBoundingRectangle == true)
                         {
@@ -432,13 +433,13 @@ namespace PolychromeLib
         }
 
         /// <summary>
-        /// Uses effects[1] with whatever technique is current, not effects[0].
+        /// Uses the test shader, effects[0], with whatever technique is current.
         /// </summary>
         private void DrawKModel_test(KModel model)
         {
             Model eff = model.model;
 
-            effect = effects[1];
+            effect = effects[0];
             effect.Begin();
 
             foreach (EffectPass pass in effect.CurrentTechnique.Passes)

@@ -38,8 +38,6 @@ namespace PolychromeLib
             colorsTint[14, 0] = new Color(255, 200, 30, 255);
             colorsTint[15, 0] = new Color(160, 160, 255, 255);
 
-            // Column 0 also fills 14 to 16, but the variation loop covers only 0 to 13, so those
-            // rows keep default colours in columns 1 to 4.
             colorsTint[16, 0] = new Color(0, 0, 120, 255);
             ComputeColorVariations();
 
@@ -70,7 +68,7 @@ namespace PolychromeLib
         /// </summary>
         public static void ComputeColorVariations()
         {
-            for (int i = 0; i < 14; i++)
+            for (int i = 0; i < 17; i++)
             {
                 colorsTint[i, 1] = KColorMath.ColorMultiply(colorsTint[i, 0], tintNormal);
                 colorsTint[i, 2] = KColorMath.ColorMultiply(colorsTint[i, 0], tintHighlighted);

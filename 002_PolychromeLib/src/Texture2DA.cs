@@ -50,7 +50,8 @@ namespace PolychromeLib
         {
             _start = start;
             _end = end;
-            _cx = start;
+            _cx = (start - 1) % _width + 1;
+            _cy = (start - 1) / _width + 1;
 
         }
 
@@ -70,7 +71,7 @@ namespace PolychromeLib
             {
                 _cx = _start % _width;
                 if (_cx == 0) _cx = _width;
-                _cy = ((_start - (_start % _width)) / _width);
+                _cy = (_start - 1) / _width + 1;
                 if (_cy == 0) _cy = 1;
             }
 
@@ -80,7 +81,7 @@ namespace PolychromeLib
             {
                 _cx = _start % _width;
                 if (_cx == 0) _cx = _width;
-                _cy = ((_start - (_start % _width)) / _width);
+                _cy = (_start - 1) / _width + 1;
                 if (_cy == 0) _cy = 1;
 
             }

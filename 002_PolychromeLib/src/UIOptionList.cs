@@ -215,6 +215,7 @@ namespace PolychromeLib
         {
             // Reset so the next pulse runs a full 250 ms.
             pulseTimer = 0;
+            if (activeEntry[curEntryID]) SetCurEntryAsEntry(); else SetCurEntryAsInactiveEntry();
             SetCurEntryAsSelectedEntry();
             curEntryPulsing = false;
         }
