@@ -278,5 +278,46 @@ public class LibraryTests
         sceneGraph.Draw();
         Assert.True(Pixel(300, 300).R > 100);
         Assert.Equal(Color.Black, Pixel(600, 300));
+
+        // With the camera matrices the scene is drawn once: an additive sprite adds its colour once.
+        renderer.useCamera2D = false;
+        KSprite glow = new KSprite(sceneGraph, 4) { pos = new Vector2(900, 500) };
+        glow.textures.diffuse = new Texture2D(device, 8, 8);
+        glow.textures.diffuse.SetData(Enumerable.Repeat(new Color(100, 0, 0), 64).ToArray());
+        renderer.Update(new GameTime());
+        device.Clear(Color.Black);
+        sceneGraph.Draw(Matrix.Identity, Matrix.Identity);
+        Assert.Equal(100, Pixel(902, 502).R);
+    }
+
+    [Fact]
+    public void BarBuffersPlayTheirOwnBarsVolumeAndAQueuedCueSequenceStartsOnTheBar()
+    {
+        AudioManager audio = new AudioManager();
+        audio.Initialize(120, "Content/Audio/Level_1/", "PulsarAudio_level_1");
+        MInstrument organ = new MInstrument(audio, 5, "organ");
+        MInstrumentRecorder.Initialize();
+        organ.AddToRecordingList();
+        MIRecording recording = Field<List<MIRecording>>(typeof(MInstrumentRecorder), "recordings").Single();
+        // Bar 1's note plays at bar 1's volume: on its first step, or two steps early in bar 0.
+        foreach ((int offset, int step) in new[] { (0, 0), (-2, 14) })
+        {
+            MIAI ai = new MIAI("bars", 2, 2, offset, true);
+            ai.AssignInstrument(organ);
+            ai.AddNoteToBuffer(new Vector2(1, 0));
+            ai.ModulateNoteVolume(new Vector2(1, 0), -6);
+            MInstrumentRecorder.startRecording();
+            Step(step, offset == 0);
+            ai.Update();
+            MInstrumentRecorder.stopRecording();
+            Assert.Equal(-6, Field<MNote[]>(recording, "noteArray").Single().volume);
+        }
+
+        audio.Initialize(120, "Content/Audio/Instrument/", "Example_instrument");
+        Sound sequence = new Sound(audio, "pad", 8, 4);
+        sequence.PlayQueued();
+        Step(0, true);
+        sequence.Update();
+        Assert.Equal("pad_0", Field<List<Microsoft.Xna.Framework.Audio.Cue>>(sequence, "cuesPlaying").Single().Name);
     }
 }
