@@ -44,14 +44,21 @@ public class LibraryTests
         MusicTimer.note16Counter = sixteenth;
     }
 
-    [Fact]
-    public void APadNotePlaysOnTheTimerWithAPulseAndIsRecordedForPlayback()
+    /// <summary>Loads sound set 1 and registers its organ, the only instrument, with a fresh recorder.</summary>
+    static MInstrument RecordedOrgan(AudioManager audio)
     {
-        AudioManager audio = new AudioManager();
         audio.Initialize(120, "Content/Audio/Level_1/", "PulsarAudio_level_1");
         MInstrument organ = new MInstrument(audio, 5, "organ");
         MInstrumentRecorder.Initialize();
         organ.AddToRecordingList();
+        return organ;
+    }
+
+    [Fact]
+    public void APadNotePlaysOnTheTimerWithAPulseAndIsRecordedForPlayback()
+    {
+        AudioManager audio = new AudioManager();
+        MInstrument organ = RecordedOrgan(audio);
         SceneGraph sceneGraph = new SceneGraph(Pulsar.Game.renderer);
         Texture2D note = new Texture2D(device, 8, 8), pulse = new Texture2D(device, 8, 8), cursor = new Texture2D(device, 8, 8);
         MII_gridSequencer grid = new MII_gridSequencer("grid", 1, 5, new Rectangle(0, 0, 384, 120), sceneGraph, note, pulse, cursor, cursor);
@@ -294,10 +301,7 @@ public class LibraryTests
     public void BarBuffersPlayTheirOwnBarsVolumeAndAQueuedCueSequenceStartsOnTheBar()
     {
         AudioManager audio = new AudioManager();
-        audio.Initialize(120, "Content/Audio/Level_1/", "PulsarAudio_level_1");
-        MInstrument organ = new MInstrument(audio, 5, "organ");
-        MInstrumentRecorder.Initialize();
-        organ.AddToRecordingList();
+        MInstrument organ = RecordedOrgan(audio);
         MIRecording recording = Field<List<MIRecording>>(typeof(MInstrumentRecorder), "recordings").Single();
         // Bar 1's note plays at bar 1's volume: on its first step, or two steps early in bar 0.
         foreach ((int offset, int step) in new[] { (0, 0), (-2, 14) })
