@@ -2,16 +2,12 @@ using Microsoft.Xna.Framework;
 
 namespace PolychromeLib {
 	public class MNoteBufferBars : MNoteBuffer {
-		// Token: 0x04000760 RID: 1888
 		public int noteOffset;
 
-		// Token: 0x04000768 RID: 1896
 		private int noteToCheck;
 
-		// Token: 0x04000769 RID: 1897
 		private int barToCheck;
 
-		// Token: 0x0600060B RID: 1547 RVA: 0x00025A7C File Offset: 0x00023C7C
 		public MNoteBufferBars(int length, int height, int thisNoteOffset, MIAI thisAi) : base(length, height, thisAi) {
 			// notes is indexed [bar, row]; every cell gets an MNoteBufferNote so the Update loops
 			// never meet null.
@@ -31,7 +27,6 @@ namespace PolychromeLib {
 			}
 		}
 
-		// Token: 0x0600060C RID: 1548 RVA: 0x00025B6C File Offset: 0x00023D6C
 		public override void Update() {
 			if (MusicTimer.startOfBar) {
 				barCounter++;

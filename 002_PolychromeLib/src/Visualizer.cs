@@ -4,52 +4,36 @@ using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
 namespace PolychromeLib
 {
-	// Token: 0x0200008C RID: 140
 	public class Visualizer
 	{
-		// Token: 0x04000704 RID: 1796
 		private SceneGraph sceneGraph;
 
-		// Token: 0x04000705 RID: 1797
 		private ContentManager content;
 
-		// Token: 0x04000706 RID: 1798
 		private AudioManager audioManager;
 
-		// Token: 0x04000707 RID: 1799
 		private Vector2 screenSize = new Vector2(1280f, 720f);
 
-		// Token: 0x04000708 RID: 1800
 		private VisPatch[] patches;
 
-		// Token: 0x04000709 RID: 1801
 		public List<ParticleSystem2D> fx2D = new List<ParticleSystem2D>();
 
-		// Token: 0x0400070A RID: 1802
 		private Color bkColor = Color.Black;
 
-		// Token: 0x0400070B RID: 1803
 		private Color oldColor;
 
-		// Token: 0x0400070C RID: 1804
 		private bool transitionInProgress;
 
-		// Token: 0x0400070D RID: 1805
 		private float transitionCompleted;
 
-		// Token: 0x0400070E RID: 1806
 		private float transitionDuration = 3000f;
 
-		// Token: 0x0400070F RID: 1807
 		private float transitionTime;
 
-		// Token: 0x04000710 RID: 1808
 		private int currentPatch;
 
-		// Token: 0x04000711 RID: 1809
 		private GraphicsDevice graphicsDevice;
 
-		// Token: 0x0600055B RID: 1371 RVA: 0x00021AB4 File Offset: 0x0001FCB4
 		public Visualizer(SceneGraph thisSceneGraph, AudioManager thisAudioManager, ContentManager thisContent, GraphicsDevice thisGraphicsDevice)
 		{
 			// Constructor order matters: patches must exist before ChangePatch reads
@@ -65,7 +49,6 @@ namespace PolychromeLib
 			this.ChangePatch();
 		}
 
-		// Token: 0x0600055C RID: 1372 RVA: 0x00021B00 File Offset: 0x0001FD00
 		private void Initpatches()
 		{
 			// The array size must match the number of patches assigned below (indices 0 to 10);
@@ -274,7 +257,6 @@ namespace PolychromeLib
 			this.patches[this.currentPatch].Activate();
 		}
 
-		// Token: 0x0600055D RID: 1373 RVA: 0x00022D55 File Offset: 0x00020F55
 		public void Update(double elapsedTimeLastFrame)
 		{
 			// Bar starts are checked before the transition step, so a patch change on this frame
@@ -303,7 +285,6 @@ namespace PolychromeLib
 			}
 		}
 
-		// Token: 0x0600055E RID: 1374 RVA: 0x00022DE3 File Offset: 0x00020FE3
 		private void ProcessStartOfBar()
 		{
 			// Roughly one bar in eight (12%) switches patch.
@@ -313,7 +294,6 @@ namespace PolychromeLib
 			}
 		}
 
-		// Token: 0x0600055F RID: 1375 RVA: 0x00022DF8 File Offset: 0x00020FF8
 		public void ChangePatch()
 		{
 			// The fade lerps from the background as it is now, even mid-fade.
@@ -329,7 +309,6 @@ namespace PolychromeLib
 			this.transitionInProgress = true;
 		}
 
-		// Token: 0x06000560 RID: 1376 RVA: 0x00022E75 File Offset: 0x00021075
 		public void Accent()
 		{
 			// Patches without a main accent system ignore accents rather than throwing.
@@ -339,7 +318,6 @@ namespace PolychromeLib
 			}
 		}
 
-		// Token: 0x06000561 RID: 1377 RVA: 0x00022EA9 File Offset: 0x000210A9
 		public void Accent(Color thisColor)
 		{
 			// The colour persists on the accent system, so later plain Accent calls reuse the last
@@ -351,7 +329,6 @@ namespace PolychromeLib
 			}
 		}
 
-		// Token: 0x06000562 RID: 1378 RVA: 0x00022EE7 File Offset: 0x000210E7
 		public void AccentSecondary(Color thisColor, Vector2 thisPosition)
 		{
 			if (this.patches[this.currentPatch].accent2 != null)
@@ -361,7 +338,6 @@ namespace PolychromeLib
 			}
 		}
 
-		// Token: 0x06000563 RID: 1379 RVA: 0x00022F26 File Offset: 0x00021126
 		public void Accent(Color thisColor, Vector2 thisPosition)
 		{
 			if (this.patches[this.currentPatch].partSys2DAccent != null)
@@ -371,7 +347,6 @@ namespace PolychromeLib
 			}
 		}
 
-		// Token: 0x06000564 RID: 1380 RVA: 0x00022F68 File Offset: 0x00021168
 		public void HueShift(float shiftAmount)
 		{
 			Vector3 theHlsOfAccentParticles = KColorMath.RGBtoHLS(this.patches[this.currentPatch].colors[2]);
@@ -384,7 +359,6 @@ namespace PolychromeLib
 			this.patches[this.currentPatch].partSys2Ds[0].color = KColorMath.HLStoRGB(theHlsOfAccentParticles);
 		}
 
-		// Token: 0x06000565 RID: 1381 RVA: 0x00022FE6 File Offset: 0x000211E6
 		public void Draw()
 		{
 			// Only clears to the current background colour; the particle systems are drawn
