@@ -44,8 +44,8 @@ namespace PolychromeLib
 			}
 			// orientation is in radians; each call moves currentSpeed units along it, per call
 			// rather than per unit of time.
-			Vector2 vector = new Vector2((float)Math.Cos((double)this.orientation), (float)Math.Sin((double)this.orientation));
-			this.pos += vector * this.currentSpeed;
+			Vector2 heading = new Vector2((float)Math.Cos(this.orientation), (float)Math.Sin(this.orientation));
+			this.pos += heading * this.currentSpeed;
 		}
 
 		public Behavior currentBehavior;

@@ -89,8 +89,7 @@ namespace PolychromeLib
             musicCategory = audioEngine.GetCategory("Music");
             this.bpm = bpm;
             musicTimer.Initialize(bpm);
-            // Calling engine Update once after loading lets the streaming wave bank start
-            // preparing.
+            // Calling engine Update once after loading lets the wave bank start preparing.
             audioEngine.Update();
         }
 
@@ -149,7 +148,7 @@ namespace PolychromeLib
         /// <summary>
         /// Must run every frame so XACT advances cues and frees finished ones.
         /// </summary>
-        public void Update(double ellapsedTimeLastFrame)
+        public void Update(double elapsedTimeLastFrame)
         {
             UpdateActiveSounds();
             if (audioEngine != null)

@@ -40,8 +40,8 @@ namespace PolychromeLib
 			{
 				this.currentBehavior.Update();
 			}
-			Vector2 vector = new Vector2((float)Math.Cos((double)this.orientation), (float)Math.Sin((double)this.orientation));
-			this.pos += vector * this.currentSpeed;
+			Vector2 heading = new Vector2((float)Math.Cos(this.orientation), (float)Math.Sin(this.orientation));
+			this.pos += heading * this.currentSpeed;
 		}
 
 		public override void ChooseBehavior(GameTime gameTime)

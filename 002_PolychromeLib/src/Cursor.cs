@@ -23,11 +23,11 @@ namespace PolychromeLib
         // max speed when pressing the stick hard
         public float maxSpeed = 16;
 
-        public Cursor(SceneGraph thisSceneGraph, Vector2 thisPos, Rectangle theseBounds, Texture2D thisDiffuseTexure) : base(thisSceneGraph)
+        public Cursor(SceneGraph thisSceneGraph, Vector2 thisPos, Rectangle theseBounds, Texture2D thisDiffuseTexture) : base(thisSceneGraph)
         {
             pos = thisPos;
             sprite = new KSprite(thisSceneGraph, 14);
-            sprite.textures.diffuse = thisDiffuseTexure;
+            sprite.textures.diffuse = thisDiffuseTexture;
             // The origin is the centre of the texture, using integer halves.
             origin = new Vector2(sprite.textures.diffuse.Width / 2, sprite.textures.diffuse.Height / 2);
             bounds = theseBounds;

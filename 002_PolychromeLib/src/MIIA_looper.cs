@@ -13,7 +13,7 @@ namespace PolychromeLib
 		{
 		}
 
-		public MIIA_looper(string thisName, int lengthInBars, int height, int noteOffset, bool BarPerNote) : base(thisName, lengthInBars, height, noteOffset, BarPerNote)
+		public MIIA_looper(string thisName, int lengthInBars, int height, int noteOffset, bool barBuffer) : base(thisName, lengthInBars, height, noteOffset, barBuffer)
 		{
 		}
 

@@ -127,17 +127,17 @@ namespace PolychromeLib
         {
             // The next column wraps the same way barCounter does, so the last bar looks ahead to
             // column 0.
-            var bc = barCounter + 1;
-            if (bc == lengthInBars)
+            var nextBar = barCounter + 1;
+            if (nextBar == lengthInBars)
             {
-                bc = 0;
+                nextBar = 0;
             }
 
             for(var i = 0; i < gridSizeY; i++)
             {
-                if(activeNotes[bc, i].visible)
+                if(activeNotes[nextBar, i].visible)
                 {
-                    StartNoteSpritePulse(bc, i);
+                    StartNoteSpritePulse(nextBar, i);
                 }
             }
         }
@@ -289,18 +289,18 @@ namespace PolychromeLib
         // get the current grid position by the position of the cursor
         private Vector2 GridCellNearPos(Vector2 pos)
         {
-            var thisPos = new Vector2();
+            var cell = new Vector2();
             // The +10 moves the column boundaries 10 pixels left. With a spacing of 60, x =
             // bounds.X + 50 already lands in column 1.
-            thisPos.X = (int)((pos.X + 10 - bounds.X) / gridSpacing.X);
-            thisPos.Y = (int)((pos.Y + 0 - bounds.Y) / gridSpacing.Y);
+            cell.X = (int)((pos.X + 10 - bounds.X) / gridSpacing.X);
+            cell.Y = (int)((pos.Y + 0 - bounds.Y) / gridSpacing.Y);
 
             // Only the upper side is clamped. A position left of or above the bounds gives a
             // negative index.
-            if (thisPos.Y >= gridSizeY) { thisPos.Y = gridSizeY - 1; }
-            if (thisPos.X >= gridSizeX) { thisPos.X = gridSizeX - 1; }
+            if (cell.Y >= gridSizeY) { cell.Y = gridSizeY - 1; }
+            if (cell.X >= gridSizeX) { cell.X = gridSizeX - 1; }
 
-            return thisPos;
+            return cell;
         }
 
         #endregion

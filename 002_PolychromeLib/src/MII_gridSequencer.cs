@@ -285,11 +285,11 @@ namespace PolychromeLib
 		
 		void ModulateNoteVolume(float x)
 		{
-			float num = ai.ModulateNoteVolume(curCell, x);
-			// For example, num 0 gives numPos 1 and alpha (2.05 + 0.5) * 100 = 255, while num -16
-			// gives 50. Only num from -16 to 0 keeps the result within 50 to 255.
-			float numPos = (num + 16)/16;
-			activeNotes[(int)curCell.X, (int)curCell.Y].tint.A = (byte)((numPos * 2.05 + .5) * 100);
+			float newVol = ai.ModulateNoteVolume(curCell, x);
+			// For example, newVol 0 gives alphaVol 1 and alpha (2.05 + 0.5) * 100 = 255, while newVol -16
+			// gives 50. Only newVol from -16 to 0 keeps the result within 50 to 255.
+			float alphaVol = (newVol + 16)/16;
+			activeNotes[(int)curCell.X, (int)curCell.Y].tint.A = (byte)((alphaVol * 2.05 + .5) * 100);
 		}
 		#endregion
 		

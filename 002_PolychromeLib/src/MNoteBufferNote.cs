@@ -3,12 +3,12 @@ using Microsoft.Xna.Framework;
 namespace PolychromeLib
 {
     /// <summary>
-    /// For tracking MusicNote state in MusicNoteBuffer
+    /// For tracking MNote state in MNoteBuffer
     /// </summary>
     public class MNoteBufferNote
     {
         /// <summary>
-        /// Whether or not the MusicNote is being played (from the perspective of the MNoteBufferNote, not the MusicTicker)
+        /// Whether or not the MNote is being played (from the perspective of the MNoteBufferNote, not the MusicTimer)
         /// </summary>
         public bool on;
         /// <summary>

@@ -352,7 +352,7 @@ namespace PolychromeLib
         /// </summary>
         private void DrawKModel_ambient(KModel model)
         {
-            Model eff = model.model;
+            Model xnaModel = model.model;
 
             effect = effects[1];
             effect.CurrentTechnique = effect.Techniques["AmbientLight"];
@@ -363,7 +363,7 @@ namespace PolychromeLib
             foreach (EffectPass pass in effect.CurrentTechnique.Passes)
             {
                 pass.Begin();
-                foreach (ModelMesh mesh in eff.Meshes)
+                foreach (ModelMesh mesh in xnaModel.Meshes)
                 {
                     foreach (ModelMeshPart part in mesh.MeshParts)
                     {
@@ -393,7 +393,7 @@ namespace PolychromeLib
         /// </summary>
         private void DrawKModel_diffuse(KModel model)
         {
-            Model eff = model.model;
+            Model xnaModel = model.model;
 
             effect = effects[2];
             effect.CurrentTechnique = effect.Techniques["DiffuseLight"];
@@ -403,7 +403,7 @@ namespace PolychromeLib
             foreach (EffectPass pass in effect.CurrentTechnique.Passes)
             {
                 pass.Begin();
-                foreach (ModelMesh mesh in eff.Meshes)
+                foreach (ModelMesh mesh in xnaModel.Meshes)
                 {
                     foreach (ModelMeshPart part in mesh.MeshParts)
                     {
@@ -437,7 +437,7 @@ namespace PolychromeLib
         /// </summary>
         private void DrawKModel_test(KModel model)
         {
-            Model eff = model.model;
+            Model xnaModel = model.model;
 
             effect = effects[0];
             effect.Begin();
@@ -445,7 +445,7 @@ namespace PolychromeLib
             foreach (EffectPass pass in effect.CurrentTechnique.Passes)
             {
                 pass.Begin();
-                foreach (ModelMesh mesh in eff.Meshes)
+                foreach (ModelMesh mesh in xnaModel.Meshes)
                 {
                     foreach (ModelMeshPart part in mesh.MeshParts)
                     {

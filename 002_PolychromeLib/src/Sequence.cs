@@ -60,7 +60,7 @@ namespace PolychromeLib
             note[0] = true;
         }
 
-        public Sequence(string thisName, SoundCategory thisSoundCategory)
+        public Sequence(string thisCueName, SoundCategory thisSoundCategory)
         {
             for (int i = 0; i < 16; i++)
             {
@@ -68,7 +68,7 @@ namespace PolychromeLib
             }
 
             note[0] = true;
-            cueName = thisName;
+            cueName = thisCueName;
             soundCategory = thisSoundCategory;
         }
 

@@ -27,11 +27,11 @@ namespace PolychromeLib
             pointer=new KSprite(sceneGraph, 14);
             pointer.textures.diffuse = content.Load<Texture2D>(texturesLoc+"_pointer");            
             background.CenterOrigin();
-            foreach (KSprite i in slices)
+            foreach (KSprite slice in slices)
             {
                 // The origin at the bottom centre makes each slice pivot about the menu centre, so
                 // rotating it fans it outward like a pie wedge.
-                i.origin = new Vector2(i.textures.diffuse.Width / 2, i.textures.diffuse.Height);
+                slice.origin = new Vector2(slice.textures.diffuse.Width / 2, slice.textures.diffuse.Height);
             }
             for (int i = 0; i < 8; i++)
             {

@@ -37,19 +37,19 @@ namespace PolychromeLib
 		public Visualizer(SceneGraph thisSceneGraph, AudioManager thisAudioManager, ContentManager thisContent, GraphicsDevice thisGraphicsDevice)
 		{
 			// Constructor order matters: patches must exist before ChangePatch reads
-			// patches[currentPatch], so Initpatches runs first.
+			// patches[currentPatch], so InitPatches runs first.
 			this.sceneGraph = thisSceneGraph;
 			this.audioManager = thisAudioManager;
 			this.content = thisContent;
 			this.graphicsDevice = thisGraphicsDevice;
 			this.graphicsDevice.Clear(Color.Black);
-			this.Initpatches();
+			this.InitPatches();
 			// ChangePatch here starts a colour transition from patch 0's background colour toward
 			// the randomly chosen patch's, over transitionDuration milliseconds.
 			this.ChangePatch();
 		}
 
-		private void Initpatches()
+		private void InitPatches()
 		{
 			// The array size must match the number of patches assigned below (indices 0 to 10);
 			// ChangePatch picks an index from 0 up to patches.Length.
