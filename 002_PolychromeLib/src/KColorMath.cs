@@ -15,12 +15,10 @@ namespace PolychromeLib
         /// </summary>
         public static Color ColorMultiply(Color color1, Color color2)
         {
-            Color output;
             Vector4 vec1 = new Vector4(color1.R / 255f, color1.G / 255f, color1.B / 255f, color1.A / 255f);
             Vector4 vec2 = new Vector4(color2.R / 255f, color2.G / 255f, color2.B / 255f, color2.A / 255f);
             Vector4 finalVec4 = vec1 * vec2;
-            output = new Color(finalVec4);
-            return output;
+            return new Color(finalVec4);
         }
 
         /// <summary>
@@ -29,11 +27,9 @@ namespace PolychromeLib
         /// </summary>
         public static Color ColorMultiply(Color color1, float x)
         {
-            Color output;
             Vector4 vec1 = new Vector4(color1.R / 255f, color1.G / 255f, color1.B / 255f, color1.A / 255f);
             Vector4 finalVec4 = vec1 * x;
-            output = new Color(finalVec4);
-            return output;
+            return new Color(finalVec4);
         }
 
         /// <summary>
@@ -234,9 +230,7 @@ namespace PolychromeLib
                 Z = RandomNumber.RandomBetween(0f, 1f)
             };
 
-            Color toReturn = KColorMath.HLStoRGB(randomColor);
-
-            return toReturn;
+            return KColorMath.HLStoRGB(randomColor);
         }
 
         /// <summary>
@@ -253,9 +247,7 @@ namespace PolychromeLib
                 Z = RandomNumber.RandomBetween(minSat, maxSat)
             };
 
-            Color toReturn = KColorMath.HLStoRGB(randomColor);
-
-            return toReturn;
+            return KColorMath.HLStoRGB(randomColor);
         }
     }
 }

@@ -73,7 +73,7 @@ namespace PolychromeLib
             // below cover the full circle.
             if (angle < 0)
             {
-                angle += (float)(2 * Math.PI);
+                angle += MathHelper.TwoPi;
             }
 
             var degrees = MathHelper.ToDegrees(angle);

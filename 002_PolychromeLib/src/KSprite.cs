@@ -48,8 +48,8 @@ namespace PolychromeLib
 			if (this.textures.diffuse != null)
 			{
 				// Integer division: a 65-pixel-wide texture gets origin X 32.
-				this.origin.X = (float)(this.textures.diffuse.Width / 2);
-				this.origin.Y = (float)(this.textures.diffuse.Height / 2);
+				this.origin.X = this.textures.diffuse.Width / 2;
+				this.origin.Y = this.textures.diffuse.Height / 2;
 				// boundsCurrent is seeded from boundingRect here; Update then offsets it by pos.
 				this.ComputeBounds();
 				this.boundsCurrent = this.boundingRect;
@@ -60,8 +60,8 @@ namespace PolychromeLib
 		{
 			// Needs textures.diffuse to be set. The box is enlarged by boundingBorder and centred
 			// on the origin: 100 px at scale 1 gives width 140 and X -70.
-			int curWidth = (int)((float)this.textures.diffuse.Width * this.scale.X * this.boundingBorder);
-			int curHeight = (int)((float)this.textures.diffuse.Height * this.scale.Y * this.boundingBorder);
+			int curWidth = (int)(this.textures.diffuse.Width * this.scale.X * this.boundingBorder);
+			int curHeight = (int)(this.textures.diffuse.Height * this.scale.Y * this.boundingBorder);
 			int curX = -(curWidth / 2);
 			int curY = -(curHeight / 2);
 			this.boundingRect = new Rectangle(curX, curY, curWidth, curHeight);
@@ -71,8 +71,8 @@ namespace PolychromeLib
 		{
 			if (this.textures.diffuse != null)
 			{
-				this.origin.X = (float)(this.textures.diffuse.Width / 2);
-				this.origin.Y = (float)this.textures.diffuse.Height;
+				this.origin.X = this.textures.diffuse.Width / 2;
+				this.origin.Y = this.textures.diffuse.Height;
 			}
 		}
 
@@ -80,11 +80,11 @@ namespace PolychromeLib
 		{
 			// Here the box is 1.5 times the texture and offset by 1.5 times the origin, then
 			// scaled on each axis, unlike ComputeBounds' fixed centring.
-			this.boundingRect = new Rectangle(-(int)(this.origin.X * 1.5), -(int)(this.origin.Y * 1.5), (int)((double)this.textures.diffuse.Width * 1.5), (int)((double)this.textures.diffuse.Height * 1.5));
-			this.boundingRect.X = (int)((float)this.boundingRect.X * this.scale.X);
-			this.boundingRect.Y = (int)((float)this.boundingRect.Y * this.scale.Y);
-			this.boundingRect.Width = (int)((float)this.boundingRect.Width * this.scale.X);
-			this.boundingRect.Height = (int)((float)this.boundingRect.Height * this.scale.Y);
+			this.boundingRect = new Rectangle(-(int)(this.origin.X * 1.5), -(int)(this.origin.Y * 1.5), (int)(this.textures.diffuse.Width * 1.5), (int)(this.textures.diffuse.Height * 1.5));
+			this.boundingRect.X = (int)(this.boundingRect.X * this.scale.X);
+			this.boundingRect.Y = (int)(this.boundingRect.Y * this.scale.Y);
+			this.boundingRect.Width = (int)(this.boundingRect.Width * this.scale.X);
+			this.boundingRect.Height = (int)(this.boundingRect.Height * this.scale.Y);
 			this.boundsCurrent = this.boundingRect;
 		}
 

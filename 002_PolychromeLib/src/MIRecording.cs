@@ -48,7 +48,7 @@ namespace PolychromeLib
                     instrument.playRecordedNote(noteArray[nextNote]);
 
                     nextNote++;
-                    if (nextNote >= noteArray.Length && nextNote >= noteArray.Length)
+                    if (nextNote >= noteArray.Length)
                     {
                         noMoreNotes = true;
                         return;

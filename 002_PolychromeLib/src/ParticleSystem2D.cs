@@ -431,7 +431,7 @@ namespace PolychromeLib
 
         protected virtual Vector2 PickRandomDirection()
         {
-            float angle = RandomNumber.RandomBetween(0, (float)(Math.PI * 2));
+            float angle = RandomNumber.RandomBetween(0, MathHelper.TwoPi);
 
             return new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle));
         }

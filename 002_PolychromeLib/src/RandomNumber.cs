@@ -16,15 +16,13 @@ namespace PolychromeLib
         {
             // Truncates towards zero, so max is never returned for positive ranges; e.g. (0, 3)
             // gives 0, 1 or 2.
-            int result = (int)RandomBetween((float)min, (float)max);
-            return result;
+            return (int)RandomBetween((float)min, (float)max);
         }
 
         public static int RandomInt(int min, int max)
         {
             // Unlike RandomBetween, max is inclusive: (1, 6) gives 1 to 6.
-            int result = random.Next(max - min + 1) + min;
-            return result;
+            return random.Next(max - min + 1) + min;
         }
 
         /// <summary>

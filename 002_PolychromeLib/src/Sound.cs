@@ -35,10 +35,10 @@ namespace PolychromeLib
 
         //SCRIPT
         bool volIsChanging;
-        Single fadeStartVol;
-        Single fadeEndVol;
-        Single fadeDuration;
-        Double fadeTimePassed;
+        float fadeStartVol;
+        float fadeEndVol;
+        float fadeDuration;
+        double fadeTimePassed;
 
         public Sound(AudioManager thisAudioManager, string thisName)
         {

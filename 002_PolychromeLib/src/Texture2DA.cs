@@ -42,8 +42,8 @@ namespace PolychromeLib
             _end = width * height;
 
             // Calculate frame width and height
-            _fw = (int)(source.Width / width);
-            _fh = (int)(source.Height / height);
+            _fw = source.Width / width;
+            _fh = source.Height / height;
         }
 
         public void SetPlayLimit(int start, int end)

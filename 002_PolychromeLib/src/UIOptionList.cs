@@ -128,7 +128,7 @@ namespace PolychromeLib
         {
             activeEntry = data;
 
-            for (int i = 0; i < System.Linq.Enumerable.Count(activeEntry); i++)
+            for (int i = 0; i < activeEntry.Length; i++)
             {
                 if (activeEntry[i])
                 {
