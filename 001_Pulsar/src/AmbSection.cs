@@ -23,7 +23,7 @@ namespace Pulsar
             barCount = 0;
             for (int i = 0; i < partSys2Ds.Count; i++)
             {
-                if (partSys2Ds[i].useRandomColor == true && partSys2Ds[i].useRandomColor == true)
+                if (partSys2Ds[i].useRandomColor == true)
                     partSys2Ds[i].PickRandomColor();
 
                 if (partSys2Ds[i].texArray != null && partSys2Ds[i].randomTexturePerParticle == false)

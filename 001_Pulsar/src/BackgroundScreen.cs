@@ -37,7 +37,7 @@ namespace Pulsar {
 			// Get the drawing utility objects.
 			SpriteBatch spritebatch = ScreenManager.SpriteBatch;
 			Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-			Rectangle drawRectangle = new Rectangle(0, (0), viewport.Width, (viewport.Height));
+			Rectangle drawRectangle = new Rectangle(0, 0, viewport.Width, viewport.Height);
 
 			//The alpha level of the screen, used to blend in
 			//This can be useful if you want the background to fade in while games load
@@ -46,7 +46,7 @@ namespace Pulsar {
 			spritebatch.Begin(SpriteBlendMode.None);
 				//Draw the background
 				spritebatch.Draw(backgroundTexture, new Vector2(0,0),
-					new Color((byte)fadeAlpha ,(byte)fadeAlpha, (byte)fadeAlpha));
+					new Color(fadeAlpha, fadeAlpha, fadeAlpha));
 			spritebatch.End();
 		}
 	}

@@ -123,11 +123,10 @@ namespace Pulsar
 
             sceneGraph = new SceneGraph(Game.renderer);
 
-            ScreenManager screenManager = this.ScreenManager;
             // The screen keeps its own ContentManager, so UnloadContent frees only the textures
             // this screen loaded and leaves the game's shared content alone.
             if (content == null)
-                content = new ContentManager(screenManager.Game.Services, "Content");
+                content = new ContentManager(ScreenManager.Game.Services, "Content");
 
             bkTex = content.Load<Texture2D>("Textures/UI/UI_SaveGrooveBk");
 
@@ -241,7 +240,7 @@ namespace Pulsar
                 }
                 else // no save data present, just go ahead with saving
                 {
-                    GetGrooveDataFromGamePlayScreen();
+                    GetGrooveDataFromGameplayScreen();
                     // The slot is marked as filled before StartSaveData. The flag is then written
                     // with the groove, and LoadContent will show the slot as used next time.
                     Game.noteData.SceneNoteData[Options.level].SaveSlotNoteData[saveSlotList.curEntryID].hasSavedData = true;
@@ -297,7 +296,7 @@ namespace Pulsar
             }
         }
 
-        void GetGrooveDataFromGamePlayScreen()
+        void GetGrooveDataFromGameplayScreen()
         {
             // create new groove to save
             GrooveNoteData grooveNoteData = new GrooveNoteData();
@@ -321,7 +320,7 @@ namespace Pulsar
 
         void ConfirmSaveMessageBoxAccepted(object sender, EventArgs e)
         {
-            GetGrooveDataFromGamePlayScreen();
+            GetGrooveDataFromGameplayScreen();
             Game.noteData.SceneNoteData[Options.level].SaveSlotNoteData[saveSlotList.curEntryID].hasSavedData = true;
             Game.storage.StartSaveData();
 

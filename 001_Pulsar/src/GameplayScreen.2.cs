@@ -569,9 +569,7 @@ namespace Pulsar
             // valid row, 15.
             if (cellY == 16) cellY = 15;
 
-            int[] thisCell = new int[2] { cellX, cellY };
-
-            return thisCell;
+            return new int[2] { cellX, cellY };
         }
 
         public void ApplySavedGrooveData(GrooveNoteData noteData)
@@ -588,7 +586,7 @@ namespace Pulsar
                     // which is why j and i are swapped when building the cell.
                     if (noteData.sequenceNoteData[i].noteEnergyData[j] > 0)          // if there'a a note there
                     {
-                        int[] cell = new int[2] { j, i };                       // id
+                        int[] cell = new int[2] { j, i };
                         AddNoteToCell(cell);  
 
                         // Energy is copied after AddNoteToCell, so the saved strength replaces
@@ -807,21 +805,21 @@ namespace Pulsar
         {
             for (int i = 0; i < 16; i++)             // cycle through insts
             {
-                int id;
+                int column;
                 // The music plays 32 steps across two bars, so odd bars use columns 16-31. For
                 // example, bar 3 at sixteenth 5 fades column 21.
                 if (MusicTimer.bar % 2 == 0)
                 {
-                    id = MusicTimer.note16Counter;
+                    column = MusicTimer.note16Counter;
                 }
                 else
                 {
-                    id = MusicTimer.note16Counter + 16;
+                    column = MusicTimer.note16Counter + 16;
                 }
 
-                if (playingNotes[id, i].visible)
+                if (playingNotes[column, i].visible)
                 {
-                    FadeOutSpritePulse(id, i);
+                    FadeOutSpritePulse(column, i);
                 }
             }
 

@@ -117,10 +117,9 @@ namespace Pulsar
             if (YPressed(CurGamePadStates[playerID], PreGamePadStates[playerID]) == true && game.isAreaDefined == true)
                 game.RepeatArea();
 
-            var thumbSticks = CurGamePadStates[playerID].ThumbSticks;
             // Any right stick movement, even pure X, calls ModulateNoteVolume with only the Y
             // value.
-            if (thumbSticks.Right != Vector2.Zero)
+            if (CurGamePadStates[playerID].ThumbSticks.Right != Vector2.Zero)
                 game.ModulateNoteVolume(CurGamePadStates[playerID].ThumbSticks.Right.Y);
 
 

@@ -50,7 +50,7 @@ namespace Pulsar
             loadMenuEntry.Selected += LoadMenuEntrySelected;
             buyGameMenuEntry.Selected += BuyGameMenuEntrySelected;
             quitGameMenuEntry.Selected += ExitMenuEntrySelected;
-            backToMainMenuEntry.Selected += QuitGameMenuEntrySelected;
+            backToMainMenuEntry.Selected += BackToMainMenuEntrySelected;
 
             // Entries appear in the order they are added.
             MenuEntries.Add(resumeGameMenuEntry);
@@ -143,7 +143,7 @@ namespace Pulsar
         /// The pause flag, audio and scene items are cleared before the main menu loads in place of
         /// gameplay.
         /// </summary>
-        void QuitGameMenuEntrySelected(object sender, EventArgs e)
+        void BackToMainMenuEntrySelected(object sender, EventArgs e)
         {
             GameplayScreen.paused = false;
             

@@ -60,11 +60,7 @@ namespace Pulsar {
 			PlayerIndex playerIndex = new PlayerIndex();
 
 			for (PlayerIndex i = (PlayerIndex)0; (int)i <= 3; i++) {
-				GamePadState gamePadState = GamePad.GetState(i);
-
-				GamePadButtons buttons = gamePadState.Buttons;
-
-				if (buttons.Start == ButtonState.Pressed) {
+				if (GamePad.GetState(i).Buttons.Start == ButtonState.Pressed) {
 					playerIndex = i;
 					break;
 				}

@@ -128,14 +128,12 @@ namespace Pulsar
            
 			
 			
-            bool startOfBar = MusicTimer.startOfBar;
 
  					
-            int b = curSecID;
 
 			// Only section 0 exists, so any other curSecID leaves the scene without per-section
 			// updates.
-			switch(b)
+			switch(curSecID)
             {
 
                 case 0: 
